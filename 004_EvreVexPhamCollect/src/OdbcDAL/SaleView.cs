@@ -1,0 +1,110 @@
+using System;
+using System.Data;
+using System.Data.Odbc;
+using EvreVex.DBUtility;
+using EvreVex.PhamCollect.IDAL;
+
+namespace EvreVex.PhamCollect.OdbcDAL
+{
+	/// <summary>
+	/// 数据访问接口
+	/// </summary>
+    public class SaleView : ISaleView
+	{
+		#region  成员方法
+
+		public SaleView()
+		{}
+
+		public DataSet GetListBySaleDate(string beginDate,string endDate)
+		{
+            string strSql = "Select *" +
+                " FROM SALEVIEW " +
+                " WHERE SALE_DATE >= ? AND SALE_DATE <= ?";
+            OdbcParameter oPBeginDate = new OdbcParameter("@BEGIN_DATE", OdbcType.DateTime);
+            OdbcParameter oPEndDate = new OdbcParameter("@END_DATE", OdbcType.DateTime);
+            oPBeginDate.Value = beginDate;
+            oPEndDate.Value = endDate;
+            return DbHelperOdbc.ExecuteSql(strSql, oPBeginDate, oPEndDate);
+		}
+
+        public DataSet GetListBySaleDate(string interfaceSql, string beginDate, string endDate)
+        {
+            if (interfaceSql.IndexOf("@BEGIN_DATE") < 0)
+            {
+                throw new Exception("销售上报定义的接口参数有误，没有起始日期或起始日期格式不对!");
+            }
+            if (interfaceSql.IndexOf("@END_DATE") < 0)
+            {
+                throw new Exception("销售上报定义的接口参数有误，没有起始日期或起始日期格式不对!");
+            }
+            interfaceSql = interfaceSql.Replace("@BEGIN_DATE", "?");
+            interfaceSql = interfaceSql.Replace("@END_DATE", "?");
+            OdbcParameter oPBeginDate = new OdbcParameter("@BEGIN_DATE", OdbcType.DateTime);
+            OdbcParameter oPEndDate = new OdbcParameter("@END_DATE", OdbcType.DateTime);
+            oPBeginDate.Value = beginDate;
+            oPEndDate.Value = endDate;
+            return DbHelperOdbc.ExecuteSql(interfaceSql, oPBeginDate, oPEndDate);
+        }
+
+        public DataSet GetSubListBySaleDate(string beginDate, string endDate, string subStoreCode)
+		{
+            string strSql = "Select BATCH_NO,VALIDITY,PRODUCER,SPEC,UNIT,QTY,PURCHASER_NAME,PURCHASER_CODE,PROPERTY,SALE_NO,SALE_DATE,PHAM_CODE,PHAM_NAME,PASS_NO " +
+                " FROM SALEFORSUBVIEW " +
+                " WHERE SALE_DATE >= ? AND SALE_DATE <= ? AND SUB_STORE = ?";
+            OdbcParameter oPBeginDate = new OdbcParameter("@BEGIN_DATE", OdbcType.DateTime);
+            OdbcParameter oPEndDate = new OdbcParameter("@END_DATE", OdbcType.DateTime);
+            OdbcParameter oPSubStore = new OdbcParameter("@SUB_STORE", OdbcType.Text);
+            oPBeginDate.Value = beginDate;
+            oPEndDate.Value = endDate;
+            oPSubStore.Value = subStoreCode;
+            return DbHelperOdbc.ExecuteSql(strSql, oPBeginDate, oPEndDate, oPSubStore);
+		}
+
+        public DataSet GetListBySaleDate(string beginDate, string endDate, int dataClass)
+        {
+            string strSql = "Select *" +
+                " FROM SALEVIEW " +
+                " WHERE SALE_DATE >= ? AND SALE_DATE <= ?";
+            OdbcParameter oPBeginDate = new OdbcParameter("@BEGIN_DATE", OdbcType.DateTime);
+            OdbcParameter oPEndDate = new OdbcParameter("@END_DATE", OdbcType.DateTime);
+            oPBeginDate.Value = beginDate;
+            oPEndDate.Value = endDate;
+            return DbHelperOdbc.ExecuteSql(strSql, dataClass, oPBeginDate, oPEndDate);
+        }
+
+        public DataSet GetListBySaleDate(string interfaceSql, string beginDate, string endDate, int dataClass)
+        {
+            if (interfaceSql.IndexOf("@BEGIN_DATE") < 0)
+            {
+                throw new Exception("销售上报定义的接口参数有误，没有起始日期或起始日期格式不对!");
+            }
+            if (interfaceSql.IndexOf("@END_DATE") < 0)
+            {
+                throw new Exception("销售上报定义的接口参数有误，没有起始日期或起始日期格式不对!");
+            }
+            interfaceSql = interfaceSql.Replace("@BEGIN_DATE", "?");
+            interfaceSql = interfaceSql.Replace("@END_DATE", "?");
+            OdbcParameter oPBeginDate = new OdbcParameter("@BEGIN_DATE", OdbcType.DateTime);
+            OdbcParameter oPEndDate = new OdbcParameter("@END_DATE", OdbcType.DateTime);
+            oPBeginDate.Value = beginDate;
+            oPEndDate.Value = endDate;
+            return DbHelperOdbc.ExecuteSql(interfaceSql, dataClass, oPBeginDate, oPEndDate);
+        }
+
+        public DataSet GetSubListBySaleDate(string beginDate, string endDate, string subStoreCode, int dataClass)
+        {
+            string strSql = "Select BATCH_NO,VALIDITY,PRODUCER,SPEC,UNIT,QTY,PURCHASER_NAME,PURCHASER_CODE,PROPERTY,SALE_NO,SALE_DATE,PHAM_CODE,PHAM_NAME,PASS_NO " +
+                " FROM SALEFORSUBVIEW " +
+                " WHERE SALE_DATE >= ? AND SALE_DATE <= ? AND SUB_STORE = ?";
+            OdbcParameter oPBeginDate = new OdbcParameter("@BEGIN_DATE", OdbcType.DateTime);
+            OdbcParameter oPEndDate = new OdbcParameter("@END_DATE", OdbcType.DateTime);
+            OdbcParameter oPSubStore = new OdbcParameter("@SUB_STORE", OdbcType.Text);
+            oPBeginDate.Value = beginDate;
+            oPEndDate.Value = endDate;
+            oPSubStore.Value = subStoreCode;
+            return DbHelperOdbc.ExecuteSql(strSql, dataClass, oPBeginDate, oPEndDate, oPSubStore);
+        }
+		#endregion  成员方法
+	}
+}
