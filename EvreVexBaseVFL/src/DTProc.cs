@@ -1,8 +1,8 @@
 using System;
 using System.Data;
-namespace EvreVex.GspAccess.Bill
+namespace EvreVex.BaseVFL
 {
-    class DTProc
+    public class DTProc
     {
         /// <summary>
         /// 判断数据表中是否存在指定的列
