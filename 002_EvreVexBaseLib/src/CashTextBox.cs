@@ -15,7 +15,7 @@ namespace EvreVex.BaseLib
         private bool _isDisplyCurrencyCode;
         private string _currencyCode;
         private Color _negativeColor;
-        private string pt = "^ -?(0|\\d{1,})(\\.\\d{1,4})?$";
+        private string pt = "^-?(0|\\d{1,})(\\.\\d{1,4})?$";
         private IContainer components = null;
         public CashTextBox()
         {
@@ -84,11 +84,10 @@ namespace EvreVex.BaseLib
         #region 自定义事件
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
-            base.OnKeyPress(e);
             // Remove the symbol while typing so the text being edited holds only the number.
             if (_isDisplyCurrencyCode && Text.IndexOf(this._currencyCode) != -1 && !string.IsNullOrEmpty(this._currencyCode))
                 Text = Text.Replace(this._currencyCode, "");
-
+            base.OnKeyPress(e);
         }
         protected override void OnValidating(CancelEventArgs e)
         {
@@ -97,7 +96,8 @@ namespace EvreVex.BaseLib
             if (this._isDisplyCurrencyCode && this.Text.IndexOf(this._currencyCode) != -1 && !string.IsNullOrEmpty(this._currencyCode))
                 this.Text = this.Text.Replace(this._currencyCode, "");
             Regex r = new Regex(pt);
-            if (r.IsMatch(Text))
+            // An empty box passes; otherwise the text must match the amount pattern.
+            if (Text != "" && !r.IsMatch(Text))
             {
                 MessageBox.Show(Text);
                 MessageBox.Show("对不起，输入的式有误！");

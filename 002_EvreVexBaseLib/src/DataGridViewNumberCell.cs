@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using EvreVex.BaseLib;
-using EvreVex.WinFormsUI.Docking;
 
 namespace EvreVex.BaseLib
 {

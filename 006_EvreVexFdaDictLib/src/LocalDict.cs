@@ -101,7 +101,7 @@ namespace EvreVex.FdaDictLib
         public static byte[] DictDownLoad()
         {
             GolbalService gs = GolbalService.GetGolbalService();
-            DictDownWS ws = ServiceHelper.GetDictDownService(gs.PubWebServiceURL);
+            DictDownWS.DictDownWS ws = ServiceHelper.GetDictDownService(gs.PubWebServiceURL);
             return ws.DownLoadPub(gs.Token);
         }
         /// <summary>
@@ -121,6 +121,7 @@ namespace EvreVex.FdaDictLib
                 _ShapeDictDs = DataSetSerialize.DeSerialize("SHAPE_DICT");
                 _UnitDictDs = DataSetSerialize.DeSerialize("UNIT_DICT");
                 _CorpClassDicDS = DataSetSerialize.DeSerialize("CORP_CLASS_DIC");
+                _PhamDirDs = DataSetSerialize.DeSerialize("PHAM_DIR");
             }
             catch (Exception ex)
             {
@@ -141,10 +142,10 @@ namespace EvreVex.FdaDictLib
                     Directory.CreateDirectory(CurrentDir + "\\Data\\");
                 }
                 GolbalService gs = GolbalService.GetGolbalService();
-                DictDownWS ws = ServiceHelper.GetDictDownService(gs.PubWebServiceURL);
+                DictDownWS.DictDownWS ws = ServiceHelper.GetDictDownService(gs.PubWebServiceURL);
                 byte[] outstream = ws.DownLoadPub(gs.Token);
                 DataSet dsAll = DataSetUnZip.GetDataSetFromBytes(outstream);
-                // Only CORPORATION, DEPT_ORGAN and FUNC_CLASS are taken from this package. A table
+                // Only CORPORATION, DEPT_ORGAN, FUNC_CLASS and PHAM_DIR are taken from this package. A table
                 // absent from it leaves the previous field and cache file unchanged.
                 ProcessDataSetByte(dsAll);
                 #region 编辑器关联字典预加载
@@ -196,6 +197,14 @@ namespace EvreVex.FdaDictLib
                 _FuncClassDs = new DataSet();
                 _FuncClassDs.Tables.Add(dtable);
                 DataSetSerialize.Serialize(_FuncClassDs, "FUNC_CLASS");
+            }
+            //药品通用名
+            if (DTProc.isDataSetExistTable(ds, "PHAM_DIR"))
+            {
+                DataTable dtable = ds.Tables["PHAM_DIR"].Copy();
+                _PhamDirDs = new DataSet();
+                _PhamDirDs.Tables.Add(dtable);
+                DataSetSerialize.Serialize(_PhamDirDs, "PHAM_DIR");
             }
         }
         private static string LastDate
@@ -308,7 +317,7 @@ namespace EvreVex.FdaDictLib
                     // With no service URL the field stays null and nothing is written to disk.
                     if (!String.IsNullOrEmpty(gs.PubWebServiceURL))
                     {
-                        DictDownWS ws = ServiceHelper.GetDictDownService(gs.PubWebServiceURL);
+                        DictDownWS.DictDownWS ws = ServiceHelper.GetDictDownService(gs.PubWebServiceURL);
                         _RegionDictDs = DataSetUnZip.GetDataSetFromBytes(ws.GetRegionDict(gs.Token));
                         DataSetSerialize.Serialize(_RegionDictDs, "REGION_DICT");
                     }

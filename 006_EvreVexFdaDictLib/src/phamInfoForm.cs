@@ -346,9 +346,9 @@ namespace EvreVex.FdaDictLib
                 string sUnits = this.pageDataView1.dataGridView1.CurrentRow.Cells[unitsColumn.Index].Value.ToString();
                 string sBarCode = this.pageDataView1.dataGridView1.CurrentRow.Cells[barCodeColumn.Index].Value.ToString();
                 string sPassNo = this.pageDataView1.dataGridView1.CurrentRow.Cells[passNoColumn.Index].Value.ToString();
-                // The shape is passed back as the displayed name, via FormattedValue and the
-                // lookup, and not as SHAPE_ID.
-                string sShape = this.pageDataView1.dataGridView1.CurrentRow.Cells[shapeColumn.Index].FormattedValue.ToString();
+                // The shape is passed back as its name from the shape dictionary, not as SHAPE_ID
+                // (Mono's combo cell formats the raw id, so FormattedValue is not used).
+                string sShape = LocalDict.GetShapeName(this.pageDataView1.dataGridView1.CurrentRow.Cells[shapeColumn.Index].Value.ToString());
                 int iFactId = Convert.ToInt32(this.pageDataView1.dataGridView1.CurrentRow.Cells[factIdColumn.Index].Value);
                 string sFactName = this.pageDataView1.dataGridView1.CurrentRow.Cells[factNameColumn.Index].Value.ToString();
                 // The function table for the chosen specification is fetched here and handed to

@@ -233,10 +233,10 @@ namespace EvreVex.PhamCollect.Bill
         {
             SaleViewManager saleMgr=new SaleViewManager();
             DataSet stockDS=saleMgr.GetSubListBySaleDate(beginDate,endDate,subStore,dataClass);
-            StockDataRow=stockDS.Tables[0].Rows.Count;
+            SaleDataRow=stockDS.Tables[0].Rows.Count;
 
-            //处理进货数据结果
-            StockDS=stockDS;
+            //处理销售数据结果
+            SaleDS=stockDS;
             return DataSetHandler.getDataSetSavable(stockDS);
         }
         /// <summary>
@@ -249,10 +249,10 @@ namespace EvreVex.PhamCollect.Bill
         {
             StoreViewManager storeMgr=new StoreViewManager();
             DataSet stockDS=storeMgr.GetSubListByStore(subStore,dataClass);
-            StockDataRow=stockDS.Tables[0].Rows.Count;
+            StoreDataRow=stockDS.Tables[0].Rows.Count;
 
             //处理库存数据结果
-            StockDS=stockDS;
+            StoreDS=stockDS;
             return DataSetHandler.getDataSetSavable(stockDS);
         }
         /// <summary>

@@ -227,20 +227,16 @@ namespace EvreVex.PhamCollect.Bill
         {
             SaleViewManager saleVM = new SaleViewManager();
             DataSet saleDS = saleVM.GetSubListBySaleDate(beginDate, endDate, subStore);
-            // The sales result from this sub-store query is written into StockDataRow and StockDS,
-            // not the sale fields. Code that reads StockDS after this call gets sales rows.
-            StockDataRow = saleDS.Tables[0].Rows.Count;
-            StockDS = saleDS;
+            SaleDataRow = saleDS.Tables[0].Rows.Count;
+            SaleDS = saleDS;
             return DataSetHandler.getDataSetSavable(saleDS);
         }
         public DataSet GetSubStoreData( string subStore)
         {
             StoreViewManager storeVM = new StoreViewManager();
             DataSet storeDS = storeVM.GetSubListByStore(subStore);
-            // The store result from this sub-store query is written into StockDataRow and StockDS,
-            // not the store fields.
-            StockDataRow = storeDS.Tables[0].Rows.Count;
-            StockDS = storeDS;
+            StoreDataRow = storeDS.Tables[0].Rows.Count;
+            StoreDS = storeDS;
             return DataSetHandler.getDataSetSavable(storeDS);
         }
         #endregion

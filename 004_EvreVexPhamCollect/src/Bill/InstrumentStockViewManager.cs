@@ -1,5 +1,4 @@
 using System.Data;
-using EvreVex.PhamCollect.Model;
 using EvreVex.PhamCollect.DALFactory;
 using EvreVex.PhamCollect.IDAL;	
 namespace EvreVex.PhamCollect.Bill

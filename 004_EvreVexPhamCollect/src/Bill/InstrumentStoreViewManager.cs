@@ -1,7 +1,6 @@
 using System.Data;
 
 
-using EvreVex.PhamCollect.Model;
 using EvreVex.BaseVFL;
 using EvreVex.PhamCollect.IDAL;
 

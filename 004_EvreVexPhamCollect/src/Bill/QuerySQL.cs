@@ -1,6 +1,5 @@
 using System.Data;
 
-using EvreVex.PhamCollect.Model;
 using EvreVex.BaseVFL;
 using EvreVex.PhamCollect.IDAL;
 

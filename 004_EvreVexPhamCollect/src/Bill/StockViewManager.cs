@@ -1,5 +1,4 @@
 using System.Data;
-using EvreVex.PhamCollect.Model;
 using EvreVex.PhamCollect.DALFactory;
 using EvreVex.PhamCollect.IDAL;
 
@@ -14,7 +13,7 @@ namespace EvreVex.PhamCollect.Bill
         /// The default-source data access object is made once; the dataClass overloads create a new
         /// one on each call.
         /// </summary>
-        private readonly IStockView dal = DataAccess.CreateStockView();
+        private readonly IStockView dal = DataAccess.CreateSTOCKVIEW();
         public StockViewManager()
         { }
 
@@ -41,18 +40,18 @@ namespace EvreVex.PhamCollect.Bill
         /// </summary>
         public DataSet GetListByStockDate(string beginDate, string endDate,int dataClass)
         {
-            IStockView oleDAL = DataAccess.CreateStockView(dataClass);
+            IStockView oleDAL = DataAccess.CreateSTOCKVIEW(dataClass);
             return oleDAL.GetListByStockDate(beginDate, endDate, dataClass);
         }
         
         public DataSet GetListByStockDate(string interSQL, string beginDate, string endDate, int dataClass)
         {
-            IStockView oleDAL = DataAccess.CreateStockView(dataClass);
+            IStockView oleDAL = DataAccess.CreateSTOCKVIEW(dataClass);
             return oleDAL.GetListByStockDate(interSQL,beginDate, endDate, dataClass);
         }
         public DataSet GetSubListByStockDate(string beginDate, string endDate, string subStore, int dataClass)
         {
-            IStockView oleDAL = DataAccess.CreateStockView(dataClass);
+            IStockView oleDAL = DataAccess.CreateSTOCKVIEW(dataClass);
             return oleDAL.GetSubListByStockDate(beginDate, endDate, subStore,dataClass);
         }
     }

@@ -1,7 +1,6 @@
 using System.Data;
 using EvreVex.PhamCollect.IDAL;
 using EvreVex.PhamCollect.DALFactory;
-using EvreVex.PhamCollect.Model;
 namespace EvreVex.PhamCollect.Bill
 {
 	public class StoreViewManager

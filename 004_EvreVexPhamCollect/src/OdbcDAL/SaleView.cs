@@ -36,7 +36,7 @@ namespace EvreVex.PhamCollect.OdbcDAL
             }
             if (interfaceSql.IndexOf("@END_DATE") < 0)
             {
-                throw new Exception("销售上报定义的接口参数有误，没有起始日期或起始日期格式不对!");
+                throw new Exception("销售上报定义的接口参数有误，没有终止日期或终止日期格式不对!");
             }
             interfaceSql = interfaceSql.Replace("@BEGIN_DATE", "?");
             interfaceSql = interfaceSql.Replace("@END_DATE", "?");
@@ -81,7 +81,7 @@ namespace EvreVex.PhamCollect.OdbcDAL
             }
             if (interfaceSql.IndexOf("@END_DATE") < 0)
             {
-                throw new Exception("销售上报定义的接口参数有误，没有起始日期或起始日期格式不对!");
+                throw new Exception("销售上报定义的接口参数有误，没有终止日期或终止日期格式不对!");
             }
             interfaceSql = interfaceSql.Replace("@BEGIN_DATE", "?");
             interfaceSql = interfaceSql.Replace("@END_DATE", "?");

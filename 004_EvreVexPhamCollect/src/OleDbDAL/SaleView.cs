@@ -40,7 +40,7 @@ namespace EvreVex.PhamCollect.OleDbDAL
 			if(interSql.IndexOf("@BEGIN_DATE")<0)
 				throw new Exception("销售上报定义的接口参数有误，没有起始日期或起始日期格式不对!");
 			if(interSql.IndexOf("@END_DATE")<0)
-				throw new Exception("销售上报定义的接口参数有误，没有起始日期或起始日期格式不对!");
+				throw new Exception("销售上报定义的接口参数有误，没有终止日期或终止日期格式不对!");
 			
 			interSql = interSql.Replace("@BEGIN_DATE","?");
 			interSql = interSql.Replace("@END_DATE","?");
@@ -113,7 +113,7 @@ namespace EvreVex.PhamCollect.OleDbDAL
 			if(interSql.IndexOf("@BEGIN_DATE")<0)
 				throw new Exception("销售上报定义的接口参数有误，没有起始日期或起始日期格式不对!");
 			if(interSql.IndexOf("@END_DATE")<0)
-				throw new Exception("销售上报定义的接口参数有误，没有起始日期或起始日期格式不对!");
+				throw new Exception("销售上报定义的接口参数有误，没有终止日期或终止日期格式不对!");
 			
 			interSql = interSql.Replace("@BEGIN_DATE","?");
 			interSql = interSql.Replace("@END_DATE","?");

@@ -4,7 +4,6 @@ using System.Text;
 using System.Data.SqlClient;
 using EvreVex.DBUtility;//Please add references
 using EvreVex.PhamCollect.IDAL;
-using EvreVex.PhamCollect.Model;
 using EvreVex.PhamCollect.App;
 namespace EvreVex.PhamCollect.SQLServerDAL
 {

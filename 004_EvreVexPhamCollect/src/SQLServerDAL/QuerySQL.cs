@@ -1,7 +1,6 @@
 using System.Data;
 using System.Data.SqlClient;
 using EvreVex.PhamCollect;
-using EvreVex.PhamCollect.Model;
 using EvreVex.PhamCollect.IDAL;
 using EvreVex.DBUtility;
 namespace EvreVex.PhamCollect.SQLServerDAL

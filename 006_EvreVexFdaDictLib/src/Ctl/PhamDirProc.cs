@@ -190,6 +190,9 @@ namespace EvreVex.FdaDictLib.Ctl
         private static BindingSource SetListDataSource(DataView dv)
         {
             BindingSource bs = new BindingSource();
+            // Mono's BindingSource puts its own Filter on the view it takes, clearing the view's
+            // RowFilter, so the same filter is given to it first.
+            bs.Filter = dv.RowFilter;
             bs.DataSource = dv;
 
             return bs;

@@ -388,4 +388,24 @@ namespace EvreVex.FdaDictLib.DictDownWS {
             }
         }
     }
+    
+    /// <remarks/>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.4927")]
+    public delegate void GetSysDateCompletedEventHandler(object sender, GetSysDateCompletedEventArgs e);
+    
+    /// <remarks/>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.4927")]
+    public delegate void DownLoadPubCompletedEventHandler(object sender, DownLoadPubCompletedEventArgs e);
+    
+    /// <remarks/>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.4927")]
+    public delegate void GetDownLoadListCompletedEventHandler(object sender, GetDownLoadListCompletedEventArgs e);
+    
+    /// <remarks/>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.4927")]
+    public delegate void DownLoadDictCompletedEventHandler(object sender, DownLoadDictCompletedEventArgs e);
+    
+    /// <remarks/>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.4927")]
+    public delegate void GetRegionDictCompletedEventHandler(object sender, GetRegionDictCompletedEventArgs e);
 }

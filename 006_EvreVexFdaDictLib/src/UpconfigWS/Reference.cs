@@ -12,6 +12,18 @@ using System.Xml.Serialization;
 namespace EvreVex.FdaDictLib.UpconfigWS
 {
     /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.5420")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Web.Services.WebServiceBindingAttribute(Name="UpconfigWSSoap", Namespace="http://tempuri.org/")]
+    public partial class UpconfigWS : System.Web.Services.Protocols.SoapHttpClientProtocol {
+        
+        /// <remarks/>
+        public UpconfigWS() {
+        }
+    }
+
+    /// <remarks/>
     [System.SerializableAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.5420")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]

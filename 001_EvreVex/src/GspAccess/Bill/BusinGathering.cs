@@ -18,7 +18,7 @@ namespace EvreVex.GspAccess.Bill
             {
                 using (AceTransactionScop ats = new AceTransactionScop(TransactionScopeOption.Required))
                 {
-                    string strWhere = " CILL_CODE = " + AceHelper.FixSQL(cillcode);
+                    string strWhere = " BILL_CODE = " + AceHelper.FixSQL(cillcode);
                     DataTable dt = Dal.BusinGathering.GetGatheringBySQL(strWhere);
                     DataSet ds = new DataSet();
                     ds.Tables.Add(dt);

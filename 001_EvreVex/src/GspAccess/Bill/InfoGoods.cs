@@ -4,7 +4,7 @@ using System.Transactions;
 using EvreVex.DBUtility;
 using EvreVex.GspAccess.Dal;
 using EvreVex.GspAccess.Model;
-using EvreVex.BaseVFL.Database.SqlHelper;
+using EvreVex.BaseVFL;
 
 namespace EvreVex.GspAccess.Bill
 {
@@ -39,6 +39,10 @@ namespace EvreVex.GspAccess.Bill
                     if (m.GoodsCode != 0)
                         Dal.InfoGoods.Insert(m);
                 }
+
+                // The goods cache Data\INFO_GOODS_SETING.data, which both audits read, is rewritten
+                // from the new goods table.
+                DataSetSerialize.Serialize(Dal.InfoGoods.GetDataSet(), "INFO_GOODS_SETING");
 
                 // Without this call, disposing the scope rolls back the delete as well as the
                 // inserts.

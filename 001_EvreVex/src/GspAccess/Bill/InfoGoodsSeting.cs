@@ -1,6 +1,5 @@
 using System.Data;
 using EvreVex.BaseVFL;
-using EvreVex.BaseVFL.Database.SqlHelper;
 using System;
 
 namespace EvreVex.GspAccess.Bill

@@ -1,6 +1,7 @@
 using System.Data;
 using System.Data.OleDb;
 using EvreVex.DBUtility;
+using EvreVex.BaseVFL;
 using System;
 using EvreVex.GspAccess.Dal;
 using EvreVex.GspAccess.Model;

@@ -19,7 +19,7 @@ namespace EvreVex.GspAccess.Dal
             {
                 string sql = "Select * From BUSIN_GATHERING Where ID= @Id";
                 OleDbParameter parameters = new OleDbParameter("@Id", ID);
-                return AceHelper.GetTable(sql, "BUSIN_GATHERING", parameters);
+                return AceHelper.GetTable(sql, "BUSIN_GATHERING", new OleDbParameter[] { parameters });
             }
             catch
             {

@@ -385,7 +385,7 @@ namespace EvreVex.GspAccess.Dal
         /// <returns></returns>
         private static int AddGoods(BusinDepotGoodsInfo Model)
         {
-            string sql = "Insert into BUSIN_DEPOT_GOODS(ID,VALIDITY_DATE,PRICE,QTY,AMOUNT,STOCK_ID,FACTORY_ID,FACTORY_NAME,BUYER_NAME,ACCEPT_NAME,QUALITY,BILL_CODE,ACCEPT_VERDICT,EXAM_NAME,ITEM_ID,GOODS_CODE,GOODS_NAME,SPEC_NAME,UNITS,BATCH_NO,MAKE_DATE,DZJGM) values (@ID,@VALIDITY_DATE,@PRICE,@QTY,@AMOUNT,@STOCK_ID,@FACTORY_ID,@FACTORY_NAME,@BUYER_NAME,@ACCEPT_NAME,@QUALITY,@BILL_CODE,@ACCEPT_VERDICT,@EXAM_NAME,@ITEM_ID,@GOODS_CODE,@GOODS_NAME,@SPEC_NAME,@UNITS,@BATCH_NO,@MAKE_DATE,@DZJGM) ";
+            string sql = "Insert into BUSIN_DEPOT_GOODS(ID,VALIDITY_DATE,PRICE,QTY,AMOUNT,STOCK_ID,FACTORY_ID,FACTORY_NAME,BUYER_NAME,ACCEPT_NAME,QUALITY,BILL_CODE,ACCEPT_VERDICT,EXAM_NAME,ITEM_ID,GOODS_CODE,GOODS_NAME,SPEC_NAME,UNITS,BATCH_NO,MAKE_DATE,DZJGM,ACCEPT_ID) values (@ID,@VALIDITY_DATE,@PRICE,@QTY,@AMOUNT,@STOCK_ID,@FACTORY_ID,@FACTORY_NAME,@BUYER_NAME,@ACCEPT_NAME,@QUALITY,@BILL_CODE,@ACCEPT_VERDICT,@EXAM_NAME,@ITEM_ID,@GOODS_CODE,@GOODS_NAME,@SPEC_NAME,@UNITS,@BATCH_NO,@MAKE_DATE,@DZJGM,@ACCEPT_ID) ";
 
             OleDbParameter param1 = new OleDbParameter("@ID", Model.ID);
             OleDbParameter param2;
@@ -418,13 +418,14 @@ namespace EvreVex.GspAccess.Dal
             else
                 param21 = new OleDbParameter("@MAKE_DATE", Model.MakeDate);
             OleDbParameter param22 = new OleDbParameter("@DZJGM", Model.Dzjgm);
+            OleDbParameter param23 = new OleDbParameter("@ACCEPT_ID", Model.AcceptId);
 
             return
                 AceHelper.ExecuteNonQuery(sql,
                                     new OleDbParameter[]
                     {
                         param1, param2, param3, param4, param5, param6, param7, param8, param9, param10, param11, param12,
-                        param13, param14, param15, param16, param17, param18, param19, param20, param21, param22
+                        param13, param14, param15, param16, param17, param18, param19, param20, param21, param22, param23
                     });
         }
         #endregion

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Data.OleDb;
 using EvreVex.DBUtility;
 
 namespace LocalDB.Dal
@@ -22,7 +23,7 @@ namespace LocalDB.Dal
              // No WHERE clause, so every row in DBVER gets the new version.
              string sql=" UPDATE DBVER SET VER = @DBVER";                                        
  
-             int ret=AceHelper.ExecuteNonQuery(sql,new System.Data.OleDb.OleDbParameter("@DBVER",dbVer));
+             int ret=AceHelper.ExecuteNonQuery(sql,new OleDbParameter("@DBVER",dbVer));
 
             return ret;
         }
@@ -31,7 +32,7 @@ namespace LocalDB.Dal
         {
              string sql=" INSERT INTO DBVER(VER) VALUES(@DBVER)";
 
-             int ret=AceHelper.ExecuteNonQuery(sql,new System.Data.OleDb.OleDbParameter("@DBVER",dbVer));
+             int ret=AceHelper.ExecuteNonQuery(sql,new OleDbParameter("@DBVER",dbVer));
 
             return ret;
         }
