@@ -84,9 +84,15 @@ namespace EvreVex.BaseLib
         #region 自定义事件
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
-            // Remove the symbol while typing so the text being edited holds only the number.
+            // Remove the symbol while typing so the text being edited holds only the number. The
+            // caret and selection stay on the same digits, so the key lands where it was typed.
             if (_isDisplyCurrencyCode && Text.IndexOf(this._currencyCode) != -1 && !string.IsNullOrEmpty(this._currencyCode))
+            {
+                int start = Math.Max(0, SelectionStart - this._currencyCode.Length);
+                int length = SelectionLength;
                 Text = Text.Replace(this._currencyCode, "");
+                Select(start, Math.Min(length, Text.Length - start));
+            }
             base.OnKeyPress(e);
         }
         protected override void OnValidating(CancelEventArgs e)
@@ -95,6 +101,8 @@ namespace EvreVex.BaseLib
             // number.
             if (this._isDisplyCurrencyCode && this.Text.IndexOf(this._currencyCode) != -1 && !string.IsNullOrEmpty(this._currencyCode))
                 this.Text = this.Text.Replace(this._currencyCode, "");
+            // Setting the text again gives a typed amount the set number of decimals.
+            this.Text = this.Text;
             Regex r = new Regex(pt);
             // An empty box passes; otherwise the text must match the amount pattern.
             if (Text != "" && !r.IsMatch(Text))

@@ -56,6 +56,8 @@ namespace EvreVex.BaseLib
         {
             if (this.dropDown != null)
             {
+                // 树用下拉框的字体（否则用下拉菜单的字体）
+                this.TreeView.Font = this.Font;
                 this.treeViewHost.Size = new Size(this.DropDownWidth - 2, this.DropDownHeight);
                 this.dropDown.Show(this, 0, this.Height);
             }

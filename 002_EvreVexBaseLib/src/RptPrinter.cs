@@ -129,8 +129,23 @@ namespace EvreVex.BaseLib
         //页
         private void printDoc_PrintPage(object sender, PrintPageEventArgs ev)
         {
-            // All config values are in millimetres; this unit makes them draw without conversion.
-            ev.Graphics.PageUnit = GraphicsUnit.Millimeter;
+            // All config values are in millimetres. Mono's libgdiplus places text in device units
+            // whatever the PageUnit, so the page keeps the device's unit (points when printing,
+            // pixels in the preview) and the world transform scales millimetres to it; DrawText
+            // gives the fonts in millimetres too.
+            float unitsPerMm;
+            if (((PrintDocument)sender).PrintController.IsPreview)
+            {
+                ev.Graphics.PageUnit = GraphicsUnit.Pixel;
+                unitsPerMm = ev.Graphics.DpiX / 25.4f;
+            }
+            else
+            {
+                ev.Graphics.PageUnit = GraphicsUnit.Point;
+                unitsPerMm = 72 / 25.4f;
+            }
+            ev.Graphics.ResetTransform();
+            ev.Graphics.ScaleTransform(unitsPerMm, unitsPerMm);
 
             int X = m_rptConfig.MarginLeft;
             int Y = m_rptConfig.MarginTop;
@@ -175,7 +190,7 @@ namespace EvreVex.BaseLib
                 // configured cell.
                 tempRect = cItem.Rect;
                 tempRect.Offset(X, Y);
-                graphics.DrawString(GetText(cItem), cItem.Font, Brushes.Black, tempRect, cItem.Align);
+                DrawText(graphics, GetText(cItem), cItem.Font, tempRect, cItem.Align);
             }
         }
 
@@ -186,7 +201,7 @@ namespace EvreVex.BaseLib
             {
                 tempRect = cItem.Rect;
                 tempRect.Offset(X, Y);
-                graphics.DrawString(GetText(cItem), cItem.Font, Brushes.Black, tempRect, cItem.Align);
+                DrawText(graphics, GetText(cItem), cItem.Font, tempRect, cItem.Align);
             } 
         }
 
@@ -197,7 +212,7 @@ namespace EvreVex.BaseLib
             {
                 tempRect = cItem.Rect;
                 tempRect.Offset(X, Y);
-                graphics.DrawString(GetText(cItem), cItem.Font, Brushes.Black, tempRect, cItem.Align);
+                DrawText(graphics, GetText(cItem), cItem.Font, tempRect, cItem.Align);
                 if (m_rptConfig.IsGridLines)
                     graphics.DrawRectangle(m_pen, tempRect); 
             }
@@ -210,7 +225,7 @@ namespace EvreVex.BaseLib
             {
                 tempRect = cItem.Rect;
                 tempRect.Offset(X, Y);
-                graphics.DrawString(GetText(cItem), cItem.Font, Brushes.Black, tempRect, cItem.Align);
+                DrawText(graphics, GetText(cItem), cItem.Font, tempRect, cItem.Align);
                 if (m_rptConfig.IsGridLines)
                     graphics.DrawRectangle(m_pen, tempRect); 
             }
@@ -245,7 +260,7 @@ namespace EvreVex.BaseLib
                         // rather than stopping the print.
                         text = String.Format(tmpCell.Text, m_dataSource[rowStart][tmpCell.DataMember]); 
                     }catch{}
-                    graphics.DrawString(text, tmpCell.Font, Brushes.Black, r, tmpCell.Align);
+                    DrawText(graphics, text, tmpCell.Font, r, tmpCell.Align);
                     if (m_rptConfig.IsGridLines)
                         graphics.DrawRectangle(m_pen, r);
                     x = x + tmpCell.Rect.Width; 
@@ -273,6 +288,16 @@ namespace EvreVex.BaseLib
              }
         }       
        
+        /// <summary>
+        /// Draws text with the font given at its size in millimetres (world units), so the world
+        /// transform set in printDoc_PrintPage sizes it like the rest of the page.
+        /// </summary>
+        private void DrawText(Graphics graphics, string text, Font font, Rectangle rect, StringFormat align)
+        {
+            using (Font mmFont = new Font(font.FontFamily, font.SizeInPoints * 25.4f / 72, font.Style, GraphicsUnit.World))
+                graphics.DrawString(text, mmFont, Brushes.Black, rect, align);
+        }
+
         /// <summary>
         /// 获取打印页面设置
         /// </summary>

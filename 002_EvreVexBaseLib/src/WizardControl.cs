@@ -138,6 +138,9 @@ namespace EvreVex.BaseLib
             this.btnFinish = new Button();
             this.btnCancel = new Button();
             this.SuspendLayout();
+            // Sizes first, so the buttons keep their distance to the right edge when docked.
+            this.Size = new Size(440, 300);
+            this.pnlButtons.Size = new Size(440, 40);
 
             this.pnlSteps.Dock = DockStyle.Fill;
             this.pnlSteps.Name = "pnlSteps";
@@ -164,14 +167,12 @@ namespace EvreVex.BaseLib
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
 
             this.pnlButtons.Dock = DockStyle.Bottom;
-            this.pnlButtons.Height = 40;
             this.pnlButtons.Name = "pnlButtons";
             this.pnlButtons.Controls.AddRange(new Control[] { btnBack, btnNext, btnFinish, btnCancel });
 
             this.Controls.Add(this.pnlSteps);
             this.Controls.Add(this.pnlButtons);
             this.Name = "WizardControl";
-            this.Size = new Size(440, 300);
             this.ResumeLayout(false);
         }
     }

@@ -26,12 +26,6 @@ namespace EvreVex.BaseLib
             return List.Add(step);
         }
 
-        public void AddRange(WizardStep[] steps)
-        {
-            foreach (WizardStep step in steps)
-                List.Add(step);
-        }
-
         protected override void OnInsertComplete(int index, object value)
         {
             owner.SyncSteps();
