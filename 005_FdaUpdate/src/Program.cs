@@ -67,9 +67,16 @@ namespace FdaUpdate
             {
                 // The match is a case-insensitive substring test, so any process whose name
                 // contains ProcFile is killed, not only an exact match.
-                if (process.ProcessName.ToLower().IndexOf(ProcFile.ToLower()) >= 0 || process.ProcessName.ToLower().IndexOf(ProcFile.ToLower() + ".exe") >= 0)
+                try
                 {
-                    process.Kill();
+                    if (process.ProcessName.ToLower().IndexOf(ProcFile.ToLower()) >= 0 || process.ProcessName.ToLower().IndexOf(ProcFile.ToLower() + ".exe") >= 0)
+                    {
+                        process.Kill();
+                    }
+                }
+                catch (InvalidOperationException)
+                {
+                    // 进程在列出之后已经退出
                 }
             }
         }

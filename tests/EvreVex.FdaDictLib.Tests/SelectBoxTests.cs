@@ -70,6 +70,32 @@ namespace EvreVex.FdaDictLib.Tests
         }
 
         [Fact]
+        public void CompanyBox_TypedInputCode_IsLookedUpOnLeaving()
+        {
+            using (Form form = new Form())
+            {
+                CorporationSelectTextBoxUC box = new CorporationSelectTextBoxUC();
+                TextBox next = new TextBox();
+                form.Controls.Add(box);
+                form.Controls.Add(next);
+                form.Show();
+                box.CorpId = 3;
+                Control typed = box.Controls.Find("TextBox1", true)[0];
+
+                typed.Focus();
+                typed.Text = "XJTSZY";
+                next.Focus();
+                Assert.Equal(1, box.CorpId);
+                Assert.Equal("新疆天山制药有限公司", box.CorpName);
+
+                typed.Focus();
+                typed.Text = "NOSUCH";
+                next.Focus();
+                Assert.Equal(0, box.CorpId);
+            }
+        }
+
+        [Fact]
         public void CompanyBox_CancelledChoice_KeepsTheCompany()
         {
             using (Form form = new Form())

@@ -33,6 +33,19 @@ namespace EvreVex.Tests
         }
 
         [Fact]
+        public void Slips_AreListedByTheGoodsOfTheirLines()
+        {
+            ReceiveIntoStock("R1", new object[] { Amoxil, "B1", 3, 12m }, new object[] { VitC, "B2", 5, 2m });
+            DepotOut.DepotOutUpdate("CK-1", Slip("O1", 0, new[] { new object[] { StockId(Amoxil), 2, 0, 15m } }), 0);
+            DepotOut.DepotOutUpdate("CK-2", Slip("O2", 0, new[] { new object[] { StockId(VitC), 1, 0, 3m } }), 0);
+
+            DataSet byGoods = DepotOut.GetDepotOut(null, null, null, VitC, DepotOutDal.DepotOut审核标记.全部,
+                DepotOutDal.DepotOut单据种类.批发单据, DepotOutDal.DepotOut单据类型.全部);
+
+            Assert.Equal("CK-2", Assert.Single(byGoods.Tables["BUSIN_DEPOT_OUT"].Select())["CILL_CODE"]);
+        }
+
+        [Fact]
         public void Audit_DeductsPacksAndOpensAPackForALooseSale()
         {
             ReceiveIntoStock("R1", new object[] { Amoxil, "B1", 3, 12m }, new object[] { VitC, "B2", 5, 2m });

@@ -56,6 +56,22 @@ public class UpdaterTests
     }
 
     [Fact]
+    public void Updater_finishes_while_other_processes_come_and_go()
+    {
+        string source = MakeSource("demo", ("a.bin", new byte[] { 4 }, true));
+        // 更新之后扫描进程列表；其间退出的进程不能让更新停在消息框上
+        Process churn = Process.Start(new ProcessStartInfo("bash", "-c \"while :; do sleep 0.3 & /bin/true; done\"") { UseShellExecute = false });
+        try
+        {
+            Assert.True(File.Exists(Path.Combine(RunUpdater("demo", source), "a.bin")));
+        }
+        finally
+        {
+            churn.Kill();
+        }
+    }
+
+    [Fact]
     public void Failed_download_leaves_no_file_and_no_tmp()
     {
         string source = MakeSource("demo", ("gone.bin", new byte[] { 9 }, false));

@@ -198,9 +198,9 @@ namespace EvreVex.FdaDictLib.Ctl
                 return;
             }
 
-            // Validation never fails on a lookup mismatch: e.Cancel is false at this point, so
-            // GetCorpInfo is never called.
-            e.Cancel = e.Cancel && GetCorpInfo(this.TextBox1.Text);
+            // Validation never fails on a lookup mismatch: the typed text is looked up, and an
+            // unknown code gives id 0.
+            e.Cancel = GetCorpInfo(this.TextBox1.Text) && e.Cancel;
         }
   
         //根据输入查询供应公司

@@ -117,9 +117,8 @@ namespace EvreVex.FdaDictLib.Ctl
                 return;
             }
 
-            // Cancel is false here, so the && short-circuits and GetPhamDirInfo is never called
-            // from validation.
-            e.Cancel = e.Cancel && GetPhamDirInfo(TextBox1.Text);
+            // The typed text is looked up on leaving the box; a mismatch does not cancel.
+            e.Cancel = GetPhamDirInfo(TextBox1.Text) && e.Cancel;
         }
 
 
