@@ -21,16 +21,20 @@ namespace EvreVex.BaseLib
 		#region 重载方法和属性。
 		public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
 		{
-			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+			// Mono's DataGridViewTextBoxCell puts its own text box in place of the editing control
+			// (its base class only checks), so under Mono the base is not called.
+			if (Type.GetType("Mono.Runtime") == null)
+				base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
 			// The cast gives null unless the editing control is this type, so EditType must stay
 			// DataGridViewNumberControl.
 			DataGridViewNumberControl numberControl = this.DataGridView.EditingControl as DataGridViewNumberControl;
+			numberControl.EditingControlDataGridView = this.DataGridView;
             // A null cell value shows as "0" in the editor.
             if (null == Value)
                 numberControl.Text = "0";
             else
-                Value.ToString();
+                numberControl.Text = Value.ToString();
 			// Limits are read from the owning column each time editing starts, so changes to the
 			// column apply from the next edit.
 			numberControl.MaxValue = MaxValue;

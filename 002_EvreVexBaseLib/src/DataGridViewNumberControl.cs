@@ -203,6 +203,11 @@ namespace EvreVex.BaseLib
         /// </summary>
         public void PrepareEditingControlForEdit(bool selectAll)
         {
+            this.Focus();
+            if (selectAll)
+                this.SelectAll();
+            else
+                this.SelectionStart = this.Text.Length;
         }
 
         /// <summary>

@@ -26,9 +26,10 @@ namespace EvreVex.BaseLib
 
 		private void UseDateTimePicker_ValueChanged(object sender, EventArgs e)
 		{
-			// Any date change drops the one-space format so the picked date shows again. Only the
-			// IContainer constructor hooks this and sets Short format.
+			// Any date change drops the one-space format and goes back to Short, so the picked date
+			// shows again. Only the IContainer constructor hooks this and sets Short format.
 			this.CustomFormat = null;
+			this.Format = DateTimePickerFormat.Short;
 		}
 		public DateTime? Value
 		{

@@ -157,6 +157,8 @@ namespace Stubs.OleDb
                         throw new OleDbException("至少一个参数没有被指定值。");
                     object v = _parameters[n].Value;
                     if (v == null) v = DBNull.Value;
+                    // Jet converts text bound as a date to a date.
+                    if (v is string && _parameters[n].OleDbType == OleDbType.Date) v = DateTime.Parse((string)v, CultureInfo.InvariantCulture);
                     if (v is DateTime) v = ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
                     cmd.Parameters.Add(new SqliteParameter("@p" + n, v));
                     sql.Append("@p").Append(n++);

@@ -17,7 +17,8 @@ namespace Stubs.OracleClient
 
         public override object Invoke(object[] args)
         {
-            if (args[0] is DBNull || args[1] is DBNull) return DBNull.Value;
+            // Oracle takes the empty string for NULL.
+            if (args[0] is DBNull || args[1] is DBNull || Convert.ToString(args[0]) == "") return DBNull.Value;
             string text = Convert.ToString(args[0], CultureInfo.InvariantCulture).Trim();
             int[] parts = { 1, 1, 1, 0, 0, 0 }; // year, month, day, hour, minute, second
             int pos = 0;

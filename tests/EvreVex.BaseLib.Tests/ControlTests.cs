@@ -23,24 +23,19 @@ public class ControlTests
     }
 
     [Fact]
-    public void Number_cell_editor_refuses_values_outside_the_column_range()
+    public void Number_cell_in_a_grid_edits_with_the_column_range()
     {
-        // The grid gives the editor its column's limits when a cell starts editing. Mono's own
-        // DataGridViewTextBoxCell swaps its text box in at that point, so the editor is driven here
-        // as the grid drives it.
-        DataGridViewNumberColumn column = new DataGridViewNumberColumn { MaxValue = 100, MinValue = 0 };
         DataGridView grid = new DataGridView();
-        grid.Columns.Add(column);
-        grid.Rows.Add("50");
-        DataGridViewNumberControl editor = new DataGridViewNumberControl { EditingControlDataGridView = grid, MaxValue = column.MaxValue, MinValue = column.MinValue };
-        using (Ui.Host(grid, editor))
+        grid.Columns.Add(new DataGridViewNumberColumn { MaxValue = 100, MinValue = 0 });
+        grid.Rows.Add("5");
+        using (Ui.Host(grid))
         {
-            editor.Text = "50";
-            editor.SelectionStart = 2;
-            Assert.Equal("50", Ui.Type(editor, "0x"));
-            editor.SelectAll();
-            Assert.Equal("75", Ui.Type(editor, "75"));
-            Assert.True(editor.EditingControlValueChanged);
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+            Ui.KeyDown(grid, Keys.F2);
+            TextBox editor = Assert.IsType<DataGridViewNumberControl>(grid.EditingControl);
+            Assert.True(editor.Focused);
+            // F2 selects the text; letters refused, "500" is over the column's MaxValue
+            Assert.Equal("50", Ui.Type(editor, "50x0"));
         }
     }
 
@@ -87,7 +82,7 @@ public class ControlTests
     }
 
     [Fact]
-    public void DateTimePickerEX_clears_to_null()
+    public void DateTimePickerEX_clears_to_null_and_shows_a_date_picked_again()
     {
         DateTimePickerEX picker = new DateTimePickerEX(new Container());
         using (Ui.Host(picker))
@@ -100,6 +95,8 @@ public class ControlTests
             Assert.Equal(new DateTime(2021, 1, 2), picker.Value.Value.Date);
             Ui.KeyUp(picker, Keys.Delete);
             Assert.Null(picker.Value);
+            picker.Value = new DateTime(2022, 3, 4);
+            Assert.Equal(new DateTime(2022, 3, 4).ToShortDateString(), picker.Text);
         }
     }
 
