@@ -49,6 +49,16 @@ namespace EvreVex.BaseLib
             this.DialogResult = DialogResult.OK;
         }
 
+        private void dgvList_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0) SelectCurrent();
+        }
+
+        private void btnOk_Click(object sender, EventArgs e)
+        {
+            SelectCurrent();
+        }
+
         private void dgvList_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter)
@@ -58,6 +68,7 @@ namespace EvreVex.BaseLib
             }
         }
 
+        #region Windows Form Designer generated code
         private void InitializeComponent()
         {
             this.dgvList = new DataGridView();
@@ -76,13 +87,13 @@ namespace EvreVex.BaseLib
             this.dgvList.RowHeadersVisible = false;
             this.dgvList.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             this.dgvList.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            this.dgvList.CellDoubleClick += delegate (object s, DataGridViewCellEventArgs e) { if (e.RowIndex >= 0) SelectCurrent(); };
-            this.dgvList.KeyDown += new KeyEventHandler(dgvList_KeyDown);
+            this.dgvList.CellDoubleClick += new DataGridViewCellEventHandler(this.dgvList_CellDoubleClick);
+            this.dgvList.KeyDown += new KeyEventHandler(this.dgvList_KeyDown);
 
             this.btnOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.btnOk.Location = new Point(430, 338);
             this.btnOk.Text = "确定";
-            this.btnOk.Click += delegate { SelectCurrent(); };
+            this.btnOk.Click += new EventHandler(this.btnOk_Click);
 
             this.btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.btnCancel.Location = new Point(515, 338);
@@ -100,5 +111,6 @@ namespace EvreVex.BaseLib
             this.ShowInTaskbar = false;
             this.ResumeLayout(false);
         }
+        #endregion
     }
 }

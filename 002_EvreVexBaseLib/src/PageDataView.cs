@@ -56,6 +56,26 @@ namespace EvreVex.BaseLib
             ShowPage();
         }
 
+        private void btnFirst_Click(object sender, EventArgs e)
+        {
+            GoPage(1);
+        }
+
+        private void btnPrev_Click(object sender, EventArgs e)
+        {
+            GoPage(_pageNum - 1);
+        }
+
+        private void btnNext_Click(object sender, EventArgs e)
+        {
+            GoPage(_pageNum + 1);
+        }
+
+        private void btnLast_Click(object sender, EventArgs e)
+        {
+            GoPage(_pageCount);
+        }
+
         private void ShowPage()
         {
             lblPage.Text = "第" + _pageNum + "页/共" + _pageCount + "页";
@@ -63,6 +83,7 @@ namespace EvreVex.BaseLib
             btnNext.Enabled = btnLast.Enabled = _pageNum < _pageCount;
         }
 
+        #region Windows Form Designer generated code
         private void InitializeComponent()
         {
             this.dataGridView1 = new DataGridView();
@@ -80,16 +101,16 @@ namespace EvreVex.BaseLib
 
             this.btnFirst.Text = "首页";
             this.btnFirst.Location = new Point(4, 3);
-            this.btnFirst.Click += delegate { GoPage(1); };
+            this.btnFirst.Click += new EventHandler(this.btnFirst_Click);
             this.btnPrev.Text = "上一页";
             this.btnPrev.Location = new Point(84, 3);
-            this.btnPrev.Click += delegate { GoPage(_pageNum - 1); };
+            this.btnPrev.Click += new EventHandler(this.btnPrev_Click);
             this.btnNext.Text = "下一页";
             this.btnNext.Location = new Point(164, 3);
-            this.btnNext.Click += delegate { GoPage(_pageNum + 1); };
+            this.btnNext.Click += new EventHandler(this.btnNext_Click);
             this.btnLast.Text = "末页";
             this.btnLast.Location = new Point(244, 3);
-            this.btnLast.Click += delegate { GoPage(_pageCount); };
+            this.btnLast.Click += new EventHandler(this.btnLast_Click);
             this.lblPage.AutoSize = true;
             this.lblPage.Location = new Point(330, 8);
 
@@ -103,5 +124,6 @@ namespace EvreVex.BaseLib
             this.Size = new Size(600, 300);
             this.ResumeLayout(false);
         }
+        #endregion
     }
 }

@@ -129,6 +129,7 @@ namespace EvreVex.BaseLib
             form.Close();
         }
 
+        #region Windows Form Designer generated code
         private void InitializeComponent()
         {
             this.pnlSteps = new Panel();
@@ -175,5 +176,6 @@ namespace EvreVex.BaseLib
             this.Name = "WizardControl";
             this.ResumeLayout(false);
         }
+        #endregion
     }
 }

@@ -27,6 +27,7 @@ namespace FdaUpdate
             webClient.DownloadFileCompleted += webClient_DownloadFileCompleted;
         }
 
+        #region Windows Form Designer generated code
         private void InitializeComponent()
         {
             this.lblFile = new Label();
@@ -46,6 +47,7 @@ namespace FdaUpdate
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "自动更新";
         }
+        #endregion
 
         protected override void OnShown(EventArgs e)
         {

@@ -1,17 +1,12 @@
 // 示例：本地库（EvreVex，gsp\xsxx.mdb）升级库结构，下载药品与库存，保存并审核一张两种药品的
 // 入库单，柜台零售一种药品（含支付），列出单据与库存，按零售单号查收款。
-// 替身（stubs/OleDb，SQLite）下每次运行先由 gsp\xsxx.sql 重建 gsp\xsxx.mdb（测试也这样做）。
 // 用法：MONO_IOMAP=all mono LocalStoreExample.exe
 using System;
 using System.Data;
-using System.IO;
 using EvreVex.GspAccess.Bill;
 using LocalDB.Dal;
 using DepotInDal = EvreVex.GspAccess.Dal.DepotIn;
 using DepotOutDal = EvreVex.GspAccess.Dal.DepotOut;
-#if OLEDB_STANDIN
-using Mono.Data.Sqlite;
-#endif
 
 static class Program
 {
@@ -19,15 +14,6 @@ static class Program
 
     static void Main()
     {
-#if OLEDB_STANDIN
-        string gsp = Path.Combine(Path.GetDirectoryName(typeof(DDLTable).Assembly.Location), "gsp");
-        File.Delete(Path.Combine(gsp, "xsxx.mdb"));
-        using (SqliteConnection cn = new SqliteConnection("Data Source=" + Path.Combine(gsp, "xsxx.mdb")))
-        {
-            cn.Open();
-            new SqliteCommand(File.ReadAllText(Path.Combine(gsp, "xsxx.sql")), cn).ExecuteNonQuery();
-        }
-#endif
         DDLTable.UpdateDB();
         Console.WriteLine("1. 升级本地库：版本 " + DbVer.GetDbVer());
 

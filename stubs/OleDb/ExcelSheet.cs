@@ -17,7 +17,7 @@ namespace Stubs.OleDb
         {
             Match m = Regex.Match(sql, @"^\s*select\s+\*\s+from\s+\[(.*)\$\]\s*$", RegexOptions.IgnoreCase);
             if (!m.Success)
-                throw new OleDbException("FROM 子句语法错误。");
+                throw new OleDbException("Excel 数据源只接受 SELECT * FROM [工作表$]。");
             string sheet = m.Groups[1].Value;
             using (FileStream file = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             using (IExcelDataReader reader = ExcelReaderFactory.CreateReader(file))
@@ -42,7 +42,7 @@ namespace Stubs.OleDb
                     return table;
                 } while (reader.NextResult());
             }
-            throw new OleDbException("'" + sheet + "$' 不是一个有效名称。请确认它不包含无效的字符或标点，且名称不太长。");
+            throw new OleDbException("工作簿里没有工作表 " + sheet + "，[" + sheet + "$] 不是有效名称。");
         }
 
         // IMEX=1 reads mixed columns as text; an empty cell stays null.

@@ -112,7 +112,7 @@ namespace Stubs.OleDb
         private OleDbConnection CheckOpen()
         {
             if (_connection == null || _connection.State != ConnectionState.Open)
-                throw new InvalidOperationException("命令需要一个打开且可用的连接。连接的当前状态为关闭。");
+                throw new InvalidOperationException("命令的连接没有打开。");
             return _connection;
         }
 
@@ -154,7 +154,7 @@ namespace Stubs.OleDb
                     if (c == '@')
                         while (i + 1 < s.Length && (char.IsLetterOrDigit(s[i + 1]) || s[i + 1] == '_')) i++;
                     if (n >= _parameters.Count)
-                        throw new OleDbException("至少一个参数没有被指定值。");
+                        throw new OleDbException("SQL 里的参数多于给出的参数值。");
                     object v = _parameters[n].Value;
                     if (v == null) v = DBNull.Value;
                     // Jet converts text bound as a date to a date.

@@ -56,9 +56,9 @@ namespace Stubs.OleDb
         public override void Open()
         {
             if (_state == ConnectionState.Open)
-                throw new InvalidOperationException("连接未关闭。连接的当前状态为打开。");
+                throw new InvalidOperationException("连接已经打开。");
             if (!File.Exists(FilePath))
-                throw new OleDbException("找不到文件“" + DataSource + "”。");
+                throw new OleDbException("数据库文件 " + DataSource + " 不存在。");
             if (!IsExcel)
             {
                 var cs = new SqliteConnectionStringBuilder { DataSource = FilePath };
@@ -86,7 +86,7 @@ namespace Stubs.OleDb
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
         {
             if (Sqlite == null)
-                throw new InvalidOperationException("BeginTransaction 要求连接已打开且是数据库。");
+                throw new InvalidOperationException("只有打开的数据库连接能开始事务。");
             Pending = new OleDbTransaction(this, Sqlite.BeginTransaction());
             return Pending;
         }
@@ -130,7 +130,7 @@ namespace Stubs.OleDb
         private SqliteTransaction Finish()
         {
             if (_tx == null)
-                throw new InvalidOperationException("此 OleDbTransaction 已完成；它再也无法使用。");
+                throw new InvalidOperationException("事务已经提交或回滚。");
             SqliteTransaction tx = _tx;
             _tx = null;
             _connection.Pending = null;

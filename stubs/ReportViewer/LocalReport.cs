@@ -5,7 +5,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Collections.Specialized;
 using System.Drawing.Printing;
 using System.Globalization;
 using System.IO;
@@ -26,12 +25,9 @@ namespace Microsoft.Reporting.WinForms
         public ReportParameter(string name, string value)
         {
             Name = name;
-            Values = new StringCollection();
-            Values.Add(value);
         }
 
-        public string Name { get; set; }
-        public StringCollection Values { get; private set; }
+        public string Name { get; private set; }
     }
 
     public class ReportDataSource
@@ -42,8 +38,8 @@ namespace Microsoft.Reporting.WinForms
             Value = value;
         }
 
-        public string Name { get; set; }
-        public object Value { get; set; }
+        public string Name { get; private set; }
+        public object Value { get; private set; }
     }
 
     public sealed class ReportDataSourceCollection : Collection<ReportDataSource>
@@ -119,7 +115,7 @@ namespace Microsoft.Reporting.WinForms
             if (definition == null && !string.IsNullOrEmpty(reportPath))
                 definition = File.ReadAllText(reportPath);
             if (definition == null)
-                throw new InvalidOperationException("The report definition for report 'Report' has not been specified");
+                throw new InvalidOperationException("No report definition was loaded.");
             return definition;
         }
 

@@ -1,19 +1,17 @@
 // Stand-in for Microsoft.Reporting.WinForms.ReportViewer (the report viewer control, served by no
 // package registry). RefreshReport shows the rows of the data source that the report definition
-// names in a grid; the display and zoom settings are kept.
+// names in a grid; the zoom settings are kept, the display mode is not.
 using System.Windows.Forms;
 
 namespace Microsoft.Reporting.WinForms
 {
     public enum DisplayMode
     {
-        Normal,
         PrintLayout
     }
 
     public enum ZoomMode
     {
-        FullPage,
         PageWidth,
         Percent
     }
@@ -39,7 +37,6 @@ namespace Microsoft.Reporting.WinForms
             get { return localReport; }
         }
 
-        public DisplayMode DisplayMode { get; private set; }
         public int ZoomPercent { get; set; }
         public ZoomMode ZoomMode { get; set; }
         public bool ShowBackButton { get; set; }
@@ -48,7 +45,6 @@ namespace Microsoft.Reporting.WinForms
 
         public void SetDisplayMode(DisplayMode mode)
         {
-            DisplayMode = mode;
         }
 
         public void RefreshReport()

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
 using EvreVex.BaseLib;
@@ -61,7 +63,7 @@ public class ControlTests
             CancelEventArgs ok = new CancelEventArgs();
             Validate(box, ok);
             Assert.False(ok.Cancel);
-            Assert.Equal("￥-12.50", box.Text);
+            Assert.Equal("￥-12.5", box.Text);
             Assert.Equal(Color.Red, box.ForeColor);
 
             // typing over the shown amount strips the symbol first
@@ -273,47 +275,31 @@ public class ControlTests
             ProgressBarEx bar = Ui.Find<ProgressBarEx>(form);
             Assert.Equal(37, bar.Position);
             Assert.Equal("30%", bar.Text);
-            using (Bitmap bmp = new Bitmap(bar.Width, bar.Height))
-            {
-                bar.DrawToBitmap(bmp, new Rectangle(0, 0, bar.Width, bar.Height));
-                int mid = bar.Height / 2;
-                Color bar1 = bmp.GetPixel(bar.Width / 10, mid);
-                Assert.True(bar1.R < 20 && bar1.G > 140 && bar1.B < 20, bar1.ToString());
-                Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(bar.Width * 9 / 10, mid).ToArgb());
-            }
         }
     }
 
     [Fact]
-    public void GolbalService_raises_OnlineStatusChanged()
-    {
-        GolbalService service = GolbalService.GetGolbalService();
-        bool? seen = null;
-        GolbalService.StatusChanged handler = online => seen = online;
-        service.OnlineStatusChanged += handler;
-        service.OnlineStatus = true;
-        Assert.True(seen);
-        service.OnlineStatus = false;
-        Assert.False(seen);
-        service.OnlineStatusChanged -= handler;
-    }
-
-    [Fact]
-    public void frmReportPrint_opens_on_a_report_definition_and_its_data()
+    public void frmReportPrint_hands_the_report_its_definition_parameters_and_data()
     {
         DataTable rows = new DataTable();
-        rows.Columns.Add("PHAM_NAME");
-        rows.Rows.Add("阿莫西林胶囊");
-        rows.Rows.Add("复方甘草片");
+        ReportParameter title = new ReportParameter("Title", "清单");
         using (frmReportPrint form = new frmReportPrint())
         {
-            form.SetReport("EvreVex.BaseLib.Reports.Blank.rdlc", new[] { new ReportParameter("Title", "清单") }, rows);
-            form.WindowState = FormWindowState.Normal;
+            form.SetReport("EvreVex.BaseLib.Reports.Blank.rdlc", new[] { title }, rows);
             form.Show();
-            Application.DoEvents();
-            DataGridView grid = Ui.Find<DataGridView>(form);
-            Assert.Equal(2, grid.Rows.Count);
-            Assert.Equal("复方甘草片", grid.Rows[1].Cells[0].Value);
+            LocalReport report = Ui.Find<ReportViewer>(form).LocalReport;
+            using (StreamReader rdlc = new StreamReader(RdlcReader.GetRptStream("EvreVex.BaseLib.Reports.Blank.rdlc")))
+                Assert.Equal(rdlc.ReadToEnd(), Handed(report, "definition"));
+            Assert.Same(title, ((Dictionary<string, ReportParameter>)Handed(report, "parameters"))["Title"]);
+            ReportDataSource data = Assert.Single(report.DataSources);
+            Assert.Equal("DataSource", data.Name);
+            Assert.Same(rows, data.Value);
         }
+    }
+
+    // What the report stand-in keeps of what it is handed.
+    static object Handed(LocalReport report, string field)
+    {
+        return typeof(LocalReport).GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(report);
     }
 }

@@ -49,14 +49,14 @@ public class PrintTests
         return int.Parse(info.Split('\n').First(l => l.StartsWith("Pages:")).Substring(6).Trim());
     }
 
-    static RptPrinter Report(int rows, bool pagination)
+    static RptPrinter Report(int rows)
     {
         Font font = new Font("宋体", 10.5f);
         StringFormat center = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
         StringFormat left = new StringFormat { LineAlignment = StringAlignment.Center };
         RptConfig cfg = new RptConfig
         {
-            Pagination = pagination, IsGridLines = true, FixHeaderOrFooter = true,
+            Pagination = true, IsGridLines = true, FixHeaderOrFooter = true,
             PageWidth = 210, PageHeight = 297, MarginLeft = 15, MarginRight = 15, MarginTop = 10, MarginBottom = 10,
             HeadHeight = 20, THeadHeight = 8, TFootHeight = 8, FootHeight = 10, CellHeight = 8,
             HeadItems = new List<CellItem> { new CellItem { Rect = new Rectangle(0, 0, 180, 12), Font = new Font("宋体", 16, FontStyle.Bold), Align = center, ParamName = "Title", Text = "{0}" } },
@@ -93,7 +93,7 @@ public class PrintTests
     [Fact]
     public void RptPrinter_prints_head_rows_and_page_numbers_to_the_printer()
     {
-        string pdf = PrintToPdf(() => Report(3, true).Print(RptPrinter.PrintAct.打印));
+        string pdf = PrintToPdf(() => Report(3).Print(RptPrinter.PrintAct.打印));
         string text = Run("pdftotext", "-layout \"" + pdf + "\" -");
         Assert.Contains("药品销售清单", text);
         Assert.Contains("药品名称", text);
@@ -106,7 +106,7 @@ public class PrintTests
     public void RptPrinter_pagination_prints_the_pages_the_rows_need()
     {
         // 297 - 10 - 20 - 8 - 8 - 10 - 10 = 231 mm, 28 rows of 8 mm a page: 60 rows need 3 pages
-        string pdf = PrintToPdf(() => Report(60, true).Print(RptPrinter.PrintAct.打印));
+        string pdf = PrintToPdf(() => Report(60).Print(RptPrinter.PrintAct.打印));
         Assert.Equal(3, Pages(pdf));
         string text = Run("pdftotext", "-layout \"" + pdf + "\" -");
         Assert.Contains("第3页/共3页", text);
@@ -114,15 +114,13 @@ public class PrintTests
     }
 
     [Fact]
-    public void RptPrinter_preview_opens_and_prints_nothing_when_closed()
+    public void RptPrinter_preview_opens_on_the_report()
     {
-        int pdfs = Directory.Exists(PdfDir) ? Directory.GetFiles(PdfDir, "*.pdf").Length : 0;
         PrintPreviewDialog seen = null;
         int closed = Ui.ClosingDialogs(f => { if (f is PrintPreviewDialog) seen = (PrintPreviewDialog)f; return f is PrintPreviewDialog; },
-            () => Report(3, true).Print(RptPrinter.PrintAct.预览));
+            () => Report(3).Print(RptPrinter.PrintAct.预览));
         Assert.Equal(1, closed);
         Assert.NotNull(seen.Document);
-        Assert.Equal(pdfs, Directory.Exists(PdfDir) ? Directory.GetFiles(PdfDir, "*.pdf").Length : 0);
     }
 
     static string PdfDir

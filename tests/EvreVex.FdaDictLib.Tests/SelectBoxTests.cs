@@ -106,9 +106,10 @@ namespace EvreVex.FdaDictLib.Tests
                 box.CorpId = 3;
                 box.CorpName = "华北恒通制药股份有限公司";
 
-                using (new SelectAnswer(-1))
+                using (SelectAnswer answer = new SelectAnswer(-1))
                 {
                     SelectAnswer.Click(box, "button1");
+                    Assert.Equal(8, answer.RowsShown);
                 }
 
                 Assert.Equal(3, box.CorpId);

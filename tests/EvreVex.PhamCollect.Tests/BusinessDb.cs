@@ -1,6 +1,8 @@
 using System;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 
 namespace EvreVex.PhamCollect.Tests
 {
@@ -10,6 +12,14 @@ namespace EvreVex.PhamCollect.Tests
     /// </summary>
     public static class BusinessDb
     {
+        /// <summary>
+        /// The values of a column of the first table, sorted.
+        /// </summary>
+        public static string[] Column(DataSet ds, string name)
+        {
+            return ds.Tables[0].Rows.Cast<DataRow>().Select(r => r[name].ToString()).OrderBy(v => v).ToArray();
+        }
+
         /// <summary>
         /// Writes the database at path, replacing any file there.
         /// </summary>

@@ -6,6 +6,7 @@ using EvreVex.BaseVFL;
 using EvreVex.DBUtility;
 using EvreVex.PhamCollect.Bill;
 using Xunit;
+using static EvreVex.PhamCollect.Tests.BusinessDb;
 
 namespace EvreVex.PhamCollect.Tests
 {
@@ -22,11 +23,6 @@ namespace EvreVex.PhamCollect.Tests
         public CollectTests()
         {
             OdbcSource.Use();
-        }
-
-        static string[] Column(DataSet ds, string name)
-        {
-            return ds.Tables[0].Rows.Cast<DataRow>().Select(r => r[name].ToString()).OrderBy(v => v).ToArray();
         }
 
         static DataGridView Grid(DataTable table)

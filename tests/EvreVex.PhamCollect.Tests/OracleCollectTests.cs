@@ -5,6 +5,7 @@ using System.Linq;
 using EvreVex.DBUtility;
 using EvreVex.PhamCollect.Bill;
 using Xunit;
+using static EvreVex.PhamCollect.Tests.BusinessDb;
 
 namespace EvreVex.PhamCollect.Tests
 {
@@ -45,11 +46,6 @@ namespace EvreVex.PhamCollect.Tests
             DBConnection.SaveConnectionString(source.ConnectionString);
             Confing.SetCnnCla("EvreVex.PhamCollect.OracleDAL", OracleBusinessDb.DataClass);
             DBConnection.SaveConnectionString(source.ConnectionString, OracleBusinessDb.DataClass);
-        }
-
-        static string[] Column(DataSet ds, string name)
-        {
-            return ds.Tables[0].Rows.Cast<DataRow>().Select(r => r[name].ToString()).OrderBy(v => v).ToArray();
         }
 
         [Fact]

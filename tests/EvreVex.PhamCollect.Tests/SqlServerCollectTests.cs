@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using EvreVex.DBUtility;
 using EvreVex.PhamCollect.Bill;
 using Xunit;
+using static EvreVex.PhamCollect.Tests.BusinessDb;
 
 namespace EvreVex.PhamCollect.Tests
 {
@@ -67,11 +68,6 @@ namespace EvreVex.PhamCollect.Tests
             DBConnection.SaveConnectionString(server.ConnectionString);
             Confing.SetCnnCla("EvreVex.PhamCollect.SQLServerDAL", SqlServerStandIn.DataClass);
             DBConnection.SaveConnectionString(server.ConnectionString, SqlServerStandIn.DataClass);
-        }
-
-        static string[] Column(DataSet ds, string name)
-        {
-            return ds.Tables[0].Rows.Cast<DataRow>().Select(r => r[name].ToString()).OrderBy(v => v).ToArray();
         }
 
         [Fact]

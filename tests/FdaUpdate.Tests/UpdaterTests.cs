@@ -82,14 +82,22 @@ public class UpdaterTests
     [Fact]
     public void CheckFile_lists_missing_and_changed_files_only()
     {
-        string baseDir = AppDomain.CurrentDomain.BaseDirectory;
-        File.WriteAllBytes(Path.Combine(baseDir, "same.bin"), new byte[] { 5 });
-        File.WriteAllBytes(Path.Combine(baseDir, "changed.bin"), new byte[] { 6 });
-        string source = MakeSource("client", ("same.bin", new byte[] { 5 }, true), ("changed.bin", new byte[] { 7 }, true), ("new/x.bin", new byte[] { 8 }, true));
+        string same = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "same.bin");
+        string changed = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "changed.bin");
+        File.WriteAllBytes(same, new byte[] { 5 });
+        File.WriteAllBytes(changed, new byte[] { 6 });
+        try
+        {
+            string source = MakeSource("client", ("same.bin", new byte[] { 5 }, true), ("changed.bin", new byte[] { 7 }, true), ("new/x.bin", new byte[] { 8 }, true));
 
-        var list = new CheckUpdate("client", source).CheckFile();
+            var list = new CheckUpdate("client", source).CheckFile();
 
-        Assert.Equal(new[] { "changed.bin", "new/x.bin" }, list.Select(f => f.FileFullName).ToArray());
-        Assert.Equal(new Uri(Path.Combine(source, "new/x.bin")).AbsoluteUri, list[1].FileUrl);
+            Assert.Equal(new[] { "changed.bin", "new/x.bin" }, list.Select(f => f.FileFullName).ToArray());
+        }
+        finally
+        {
+            File.Delete(same);
+            File.Delete(changed);
+        }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using EvreVex.BaseLib;
 using System.Windows.Forms;
 using System.Data;
@@ -25,41 +24,13 @@ namespace EvreVex.FdaDictLib.Ctl
             string filter = "";
             if (InputCode != "%")
             {
-                string input = EscapeLikeValue(InputCode);
+                string input = PhamDirProc.EscapeLikeValue(InputCode);
                 filter = "CORP_NAME LIKE " + "'%" + input + "%'" + " OR INPUT_CODE LIKE " + "'%" + input + "%' " +
                         "OR SHORT_NAME LIKE " + "'%" + input + "%'";
             }
             // Sorting by CORP_ID fixes the row order, so the picker rows and the dv index line up.
             DataView dv = new DataView(corpTable, filter, "CORP_ID", DataViewRowState.CurrentRows);
             return GetCorporationInfo(dv, ref CorpName);
-        }
-
-        /// <summary>
-        /// Wildcards and brackets become literal, a single quote is doubled (as in PhamDirProc).
-        /// </summary>
-        private static string EscapeLikeValue(string value)
-        {
-            if (string.IsNullOrEmpty(value))
-            {
-                return value;
-            }
-            StringBuilder sb = new StringBuilder();
-            foreach (char c in value)
-            {
-                if (c == '[' || c == ']' || c == '*' || c == '%')
-                {
-                    sb.Append('[').Append(c).Append(']');
-                }
-                else if (c == '\'')
-                {
-                    sb.Append("''");
-                }
-                else
-                {
-                    sb.Append(c);
-                }
-            }
-            return sb.ToString();
         }
 
         private static int GetCorporationInfo(DataView dv, ref string CorpName)
@@ -73,7 +44,7 @@ namespace EvreVex.FdaDictLib.Ctl
             }
             else if (dv.Count > 1)
             {
-                FrmSelect frmSel = new FrmSelect(SetColumnHeader(), SetListDataSource(dv));
+                FrmSelect frmSel = new FrmSelect(SetColumnHeader(), PhamDirProc.SetListDataSource(dv));
                 frmSel.Text = "请选择厂商";
                 frmSel.ShowDialog();
                 if (frmSel.IsOk && frmSel.SelectRowIndex >= 0)
@@ -127,15 +98,6 @@ namespace EvreVex.FdaDictLib.Ctl
             licenceNo.DataPropertyName = "LICENCE_NO";
 
             return new DataGridViewTextBoxColumn[] { id, corpName, input, shortName, licenceNo };
-        }
-
-        private static BindingSource SetListDataSource(DataView dv)
-        {
-            BindingSource bs = new BindingSource();
-            // As in PhamDirProc: Mono's BindingSource would clear the view's RowFilter.
-            bs.Filter = dv.RowFilter;
-            bs.DataSource = dv;
-            return bs;
         }
     }
 }

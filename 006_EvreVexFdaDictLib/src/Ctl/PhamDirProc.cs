@@ -47,7 +47,7 @@ namespace EvreVex.FdaDictLib.Ctl
         /// brackets makes it literal. A single quote is doubled to stay inside the string. Example:
         /// 50% becomes 50[%].
         /// </summary>
-        private static string EscapeLikeValue(string value)
+        internal static string EscapeLikeValue(string value)
         {
             // A null or empty value comes back as is; concatenated into the filter it gives '%%',
             // which matches every non-null field.
@@ -187,7 +187,7 @@ namespace EvreVex.FdaDictLib.Ctl
             return dgvgGoods;
         }
 
-        private static BindingSource SetListDataSource(DataView dv)
+        internal static BindingSource SetListDataSource(DataView dv)
         {
             BindingSource bs = new BindingSource();
             // Mono's BindingSource puts its own Filter on the view it takes, clearing the view's
