@@ -72,7 +72,7 @@ public class ControlTests
 
             box.Text = "12a";   // pasted
             CancelEventArgs bad = new CancelEventArgs();
-            int boxes = Ui.ClosingDialogs(f => f != box.FindForm(), () => Validate(box, bad));
+            int boxes = Ui.ClosingDialogs(f => f.GetType().DeclaringType == typeof(MessageBox), () => Validate(box, bad));
             Assert.True(bad.Cancel);
             Assert.Equal(2, boxes);
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -83,19 +84,20 @@ static class Ui
     /// <summary>Runs action while closing every form that isDialog matches as it opens; returns how many were closed.</summary>
     public static int ClosingDialogs(Func<Form, bool> isDialog, Action action)
     {
-        int closed = 0;
+        // A form still open at the next tick (its close not yet done) is counted once.
+        HashSet<Form> closed = new HashSet<Form>();
         Timer timer = new Timer { Interval = 200 };
         timer.Tick += delegate
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(isDialog).ToList())
             {
                 f.Close();
-                closed++;
+                closed.Add(f);
             }
         };
         timer.Start();
         try { action(); }
         finally { timer.Stop(); timer.Dispose(); }
-        return closed;
+        return closed.Count;
     }
 }
