@@ -101,6 +101,8 @@ namespace EvreVex.BaseLib
             // number.
             if (this._isDisplyCurrencyCode && this.Text.IndexOf(this._currencyCode) != -1 && !string.IsNullOrEmpty(this._currencyCode))
                 this.Text = this.Text.Replace(this._currencyCode, "");
+            // Setting the text again gives a typed amount the set number of decimals.
+            this.Text = this.Text;
             Regex r = new Regex(pt);
             // An empty box passes; otherwise the text must match the amount pattern.
             if (Text != "" && !r.IsMatch(Text))

@@ -63,7 +63,7 @@ public class ControlTests
             CancelEventArgs ok = new CancelEventArgs();
             Validate(box, ok);
             Assert.False(ok.Cancel);
-            Assert.Equal("￥-12.5", box.Text);
+            Assert.Equal("￥-12.50", box.Text);
             Assert.Equal(Color.Red, box.ForeColor);
 
             // typing over the shown amount strips the symbol first
