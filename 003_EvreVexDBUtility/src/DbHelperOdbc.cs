@@ -49,7 +49,7 @@ namespace EvreVex.DBUtility
                         command.Fill(ds, "ds");
                         cmdOdbc.Parameters.Clear();
                     }
-                    catch (System.Data.SqlClient.SqlException ex)
+                    catch (OdbcException ex)
                     {
                         throw new Exception(ex.Message);
                     }
@@ -83,7 +83,7 @@ namespace EvreVex.DBUtility
                         // command.
                         cmd.Parameters.Clear();
                     }
-                    catch (System.Data.SqlClient.SqlException ex)
+                    catch (OdbcException ex)
                     {
                         throw new Exception(ex.Message);
                     }
@@ -125,7 +125,7 @@ namespace EvreVex.DBUtility
                         command.Fill(ds, "ds");
                         cmdOdbc.Parameters.Clear();
                     }
-                    catch (System.Data.SqlClient.SqlException ex)
+                    catch (OdbcException ex)
                     {
                         throw new Exception(ex.Message);
                     }
@@ -161,7 +161,7 @@ namespace EvreVex.DBUtility
                         command.Fill(ds, "ds");
                         cmd.Parameters.Clear();
                     }
-                    catch (System.Data.SqlClient.SqlException ex)
+                    catch (OdbcException ex)
                     {
                         throw new Exception(ex.Message);
                     }
