@@ -78,6 +78,25 @@ namespace EvreVex.Tests
         }
 
         [Fact]
+        public void Audit_ChecksALooseLineOfGoodsWithoutPackSizeAgainstWholePacks()
+        {
+            DataTable t = new DataTable();
+            t.Columns.Add("STOCK_ID");
+            t.Columns.Add("GOODS_CODE", typeof(int));
+            t.Columns.Add("BULL_QTY", typeof(int));
+            t.Columns.Add("SPLIT_QTY", typeof(int));
+            t.Columns.Add("AMOUNT", typeof(decimal));
+            t.Rows.Add("S2", VitC, 1, 5, 3m);
+            Stock.DownLoadStockProc(t);
+            DepotOut.DepotOutUpdate("CK-1", Slip("O1", 0, new[] { new object[] { "S2", 3, 1, 1m } }), 0);
+
+            Exception e = Assert.Throws<Exception>(() => DepotOut.Auditing("O1", 1, "张三"));
+
+            Assert.Equal("药品[维生素C片]库存数量不足!", e.Message);
+            Assert.Equal(1, StockRow(VitC)["BULL_QTY"]);
+        }
+
+        [Fact]
         public void SyncSign_RenamesTheSlipAndMarksItUploaded()
         {
             ReceiveIntoStock("R1", new object[] { Amoxil, "B1", 3, 12m });

@@ -602,12 +602,13 @@ namespace EvreVex.GspAccess.Bill
                         BusinStockInfo stkInf = DepotStockDal.GetStockInfo(strstockXX);
                         #region 数量是否足够
 
-                        // IS_SPLIT 1 marks a line sold in loose units. Any other value is treated
-                        // as whole packs.
+                        // IS_SPLIT 1 marks a line sold in loose units. Any other value, and a loose
+                        // line whose goods have no pack size, is checked as whole packs, the way it
+                        // is deducted below.
                         if (Convert.ToInt32(drCurr["IS_SPLIT"]) == 1)
-                        {
                             iSplitCount = InfoGoodsSeting.GetSplitValue(stkInf.GoodsCode);
-
+                        if (iSplitCount != 0)
+                        {
                             // QTY on a split line counts loose units, so stock is compared in
                             // loose units: whole packs times the pack size plus loose units. With
                             // 3 packs of 10 and 2 loose, up to 32 units pass.
