@@ -35,6 +35,16 @@ namespace EvreVex.Tests
         }
 
         [Fact]
+        public void OfflineReceiptsSavedInTheSameSecond_GetCodesOfTheirOwn()
+        {
+            string a = DepotIn.DepotInUpdate("", Receipt("", new object[] { Amoxil, "B1", 10, 5m }), 0);
+            string b = DepotIn.DepotInUpdate("", Receipt("", new object[] { VitC, "B2", 4, 2m }), 0);
+
+            Assert.NotEqual(a, b);
+            Assert.Equal(2, DepotIn.GetDepotIn(0, 0).Tables["BUSIN_DEPOT_IN"].Rows.Count);
+        }
+
+        [Fact]
         public void Audit_AddsBothGoodsToStockAtAverageCost()
         {
             ReceiveIntoStock("R1", new object[] { Amoxil, "B1", 10, 5m }, new object[] { VitC, "B2", 4, 2m });

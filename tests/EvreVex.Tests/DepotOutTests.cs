@@ -97,6 +97,21 @@ namespace EvreVex.Tests
         }
 
         [Fact]
+        public void OfflineSlipsSavedInTheSameSecond_GetCodesOfTheirOwn()
+        {
+            ReceiveIntoStock("R1", new object[] { VitC, "B2", 5, 2m });
+            string a = DepotOut.DepotOutUpdate("", Slip("", 0, new[] { new object[] { StockId(VitC), 1, 0, 3m } }), 0);
+            string b = DepotOut.DepotOutUpdate("", Slip("", 0, new[] { new object[] { StockId(VitC), 2, 0, 3m } }), 0);
+            string c = DepotOut.DepotRetailSale(Slip("O1", 1, new[] { new object[] { StockId(VitC), 1, 0, 3m } }, new object[] { "现金", 3m }), "", 1, "张三");
+            string d = DepotOut.DepotRetailSale(Slip("O2", 1, new[] { new object[] { StockId(VitC), 1, 0, 3m } }, new object[] { "现金", 3m }), "", 1, "张三");
+
+            Assert.NotEqual(a, b);
+            Assert.Equal(2, Listed(DepotOutDal.DepotOut单据种类.批发单据).Tables["BUSIN_DEPOT_OUT"].Rows.Count);
+            Assert.NotEqual(c, d);
+            Assert.Single(BusinGathering.GetBusinGather(c).Tables["BUSIN_GATHERING"].Select());
+        }
+
+        [Fact]
         public void SyncSign_RenamesTheSlipAndMarksItUploaded()
         {
             ReceiveIntoStock("R1", new object[] { Amoxil, "B1", 3, 12m });

@@ -389,10 +389,11 @@ namespace EvreVex.GspAccess.Bill
         public static string DepotInUpdate(string billCode, DataSet dataDS,int tbstate)
         {
             string realBillCode = billCode;
-            // An empty bill code becomes the offline prefix plus a 12-digit timestamp running from
-            // two-digit year to seconds. Two saves within the same second produce the same code.
+            // An empty bill code becomes the offline prefix plus a 15-digit timestamp running from
+            // two-digit year to milliseconds, so two saves within the same second get codes of their
+            // own.
             if (string.IsNullOrEmpty(billCode))
-                realBillCode = "(离线入)" + DateTime.Now.ToString("yyMMddHHmmss");
+                realBillCode = "(离线入)" + DateTime.Now.ToString("yyMMddHHmmssfff");
 
             if (DTProc.isDataSetExistTable(dataDS, "BUSIN_DEPOT_IN"))
             {

@@ -393,9 +393,9 @@ namespace EvreVex.GspAccess.Bill
                         {
                             if (drCurr.RowState == DataRowState.Added)
                             {
-                                // The code is stamped to the second. Two new slips saved in the
-                                // same second would get the same code.
-                                cillCode = "(离线零)" + DateTime.Now.ToString("yyMMddHHmmss");
+                                // The code is stamped to the millisecond, so two new slips saved
+                                // in the same second get codes of their own.
+                                cillCode = "(离线零)" + DateTime.Now.ToString("yyMMddHHmmssfff");
                                 drCurr["CILL_CODE"] = cillCode;
                                 firstCture = drCurr["BILL_ONCE"].ToString();
                                 intNew++;
@@ -474,8 +474,8 @@ namespace EvreVex.GspAccess.Bill
         public static string DepotOutUpdate(string cillCode, DataSet dataDS, int tbstate)
         {
             string cill_code = cillCode;
-            // Without a given code, an offline outbound code stamped to the second is used.
-            if (string.IsNullOrEmpty(cillCode)) cill_code = "(离线出)" + DateTime.Now.ToString("yyMMddHHmmss");
+            // Without a given code, an offline outbound code stamped to the millisecond is used.
+            if (string.IsNullOrEmpty(cillCode)) cill_code = "(离线出)" + DateTime.Now.ToString("yyMMddHHmmssfff");
 
             #region
             if (DTProc.isDataSetExistTable(dataDS, "BUSIN_DEPOT_OUT"))
