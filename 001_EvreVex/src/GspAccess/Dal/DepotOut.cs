@@ -397,7 +397,7 @@ namespace EvreVex.GspAccess.Dal
             if (AceHelper.IsNull(DepotOut.InputDate))
                 INPUT_DATE = new OleDbParameter("@INPUT_DATE", System.DBNull.Value);
             else
-                INPUT_DATE = new OleDbParameter("@INPUT_DATE", DepotOut.InputDate);
+                INPUT_DATE = new OleDbParameter("@INPUT_DATE", DepotOut.InputDate.Date);
 
             OleDbParameter BUYER_CODE = new OleDbParameter("@BUYER_CODE", DepotOut.BuyerCode);
             OleDbParameter BUYER_NAME = new OleDbParameter("@BUYER_NAME", DepotOut.BuyerName);
@@ -411,7 +411,7 @@ namespace EvreVex.GspAccess.Dal
             if (AceHelper.IsNull(DepotOut.ExamDate))
                 EXAM_DATE = new OleDbParameter("@EXAM_DATE", System.DBNull.Value);
             else
-                EXAM_DATE = new OleDbParameter("@EXAM_DATE", DepotOut.ExamDate);
+                EXAM_DATE = new OleDbParameter("@EXAM_DATE", DepotOut.ExamDate.Date);
 
             OleDbParameter DEAL_WITH = new OleDbParameter("@DEAL_WITH", DepotOut.DealWith);
             OleDbParameter SORT_MAN = new OleDbParameter("@SORT_MAN", DepotOut.SortMan);
@@ -427,7 +427,7 @@ namespace EvreVex.GspAccess.Dal
             if (AceHelper.IsNull(DepotOut.GetDate))
                 GET_DATE = new OleDbParameter("@GET_DATE", System.DBNull.Value);
             else
-                GET_DATE = new OleDbParameter("@GET_DATE", DepotOut.GetDate);
+                GET_DATE = new OleDbParameter("@GET_DATE", DepotOut.GetDate.Date);
 
             OleDbParameter FINANCE = new OleDbParameter("@FINANCE", DepotOut.Finance);
             OleDbParameter REMARK = new OleDbParameter("@REMARK", DepotOut.Remark);
