@@ -42,11 +42,17 @@ namespace EvreVex.DBUtility
             // Commands on a connection with a pending transaction must carry that transaction, or
             // the provider rejects them; this keeps writes inside any open AceConn transaction.
             if (null != AceConn.AceTransaction) cmd.Transaction = AceConn.AceTransaction;
-            int val = cmd.ExecuteNonQuery();
-            // Parameters are detached so the same OleDbParameter array can be passed to a later
-            // call without an "already contained" error.
-            cmd.Parameters.Clear();
-            return val;
+            try
+            {
+                return cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                // Parameters are detached, also when the statement fails, so the same
+                // OleDbParameter array can be passed to a later call without an "already
+                // contained" error.
+                cmd.Parameters.Clear();
+            }
         }
 
         /// <summary>
