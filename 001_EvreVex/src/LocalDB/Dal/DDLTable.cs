@@ -60,8 +60,9 @@ namespace LocalDB.Dal
         }
 
         /// <summary>
-        /// Unlike step 0, an error here propagates and the version stays unchanged; if the first
-        /// column was already added, a rerun fails on it again.
+        /// Unlike step 0, an error on the second column propagates and the version stays
+        /// unchanged; the first column swallows its error as step 0 does, so a rerun after the
+        /// first column was already added goes on to the second.
         /// </summary>
         private static void AlterVer1()
         {
@@ -69,7 +70,11 @@ namespace LocalDB.Dal
             {
                 string sql = "ALTER TABLE BUSIN_DEPOT_GOODS  ADD DZJGM VARCHAR(36)";
 
-                EvreVex.DBUtility.AceHelper.ExecuteNonQuery(sql, null);
+                try
+                {
+                    EvreVex.DBUtility.AceHelper.ExecuteNonQuery(sql, null);
+                }
+                catch { }
 
                 sql = "ALTER TABLE BUSIN_DEPOT_SALE  ADD DZJGM VARCHAR(36)";
 
