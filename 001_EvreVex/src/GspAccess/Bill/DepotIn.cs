@@ -606,7 +606,7 @@ namespace EvreVex.GspAccess.Bill
                     int result = Dal.DepotIn.Auditing(depotId, userId, userName, DepotIn审核标记.已审核单据, 0);
 
                     tran.Complete();
-                    return true;
+                    return result > 0;
 
                 }
             }

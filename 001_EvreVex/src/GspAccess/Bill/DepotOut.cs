@@ -366,8 +366,8 @@ namespace EvreVex.GspAccess.Bill
                         string value = bDepotOut ? "" : "表单信息";
                         // This builds a list of the missing table names joined by "、", so a single
                         // error names every absent table.
-                        value = value == "" ? (bDepotSale ? "" : "商品信息") : value + "、" + (bDepotSale ? "" : "商品信息");
-                        value = value == "" ? (bGathering ? "" : "支付信息") : value + "、" + (bGathering ? "" : "支付信息");
+                        if (!bDepotSale) value += (value == "" ? "" : "、") + "商品信息";
+                        if (!bGathering) value += (value == "" ? "" : "、") + "支付信息";
                         if (!string.IsNullOrEmpty(value)) throw new Exception("数据有误，没有" + value + "！");
 
                         foreach (DataRow row in ds.Tables["BUSIN_DEPOT_SALE"].Rows)
@@ -706,7 +706,7 @@ namespace EvreVex.GspAccess.Bill
                 {
                     int r = DepotOutDal.Auditing(depotId, userId, userName, DepotOutDal.DepotOut审核标记.已审核单据, 0);
                     trans.Complete();
-                    return true;
+                    return r > 0;
                 }
             }
             catch (Exception ex) { throw new Exception(ex.Message); }
