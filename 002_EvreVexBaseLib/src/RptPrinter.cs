@@ -68,6 +68,7 @@ namespace EvreVex.BaseLib
             if (!printDoc.PrinterSettings.IsValid)
             {
                 string msg = string.Format("没有找到可用的打印机！");
+                ShowMessageBox.ShowError(msg);
             }
             else
             {
@@ -79,7 +80,9 @@ namespace EvreVex.BaseLib
                     PrintPreviewDialog previewDlg = new PrintPreviewDialog();
                     previewDlg.WindowState = FormWindowState.Maximized;
                     previewDlg.Document = printDoc;
-                    if (previewDlg.ShowDialog() != DialogResult.OK)
+                    DialogResult result = previewDlg.ShowDialog();
+                    previewDlg.Dispose();
+                    if (result != DialogResult.OK)
                     {
                         printDoc.BeginPrint -= new PrintEventHandler(printDoc_BeginPrint);
                         printDoc.PrintPage -= new PrintPageEventHandler(printDoc_PrintPage); 
@@ -93,6 +96,7 @@ namespace EvreVex.BaseLib
         }
         private void printDoc_BeginPrint(object sender, PrintEventArgs e)
         {
+            int rows = null == m_dataSource ? 0 : m_dataSource.Count;
             if (m_rptConfig.Pagination)
             {
                 m_PageHeight = m_rptConfig.PageHeight;
@@ -103,23 +107,24 @@ namespace EvreVex.BaseLib
                 int dataOrigHeight = m_rptConfig.PageHeight - m_rptConfig.MarginTop - m_rptConfig.HeadHeight - m_rptConfig.THeadHeight - m_rptConfig.TFootHeight - m_rptConfig.FootHeight - m_rptConfig.MarginBottom;
                 m_Count = dataOrigHeight / m_rptConfig.CellHeight;
                 // Rounds the page count up so a partial last page still prints; 100 rows at 27 per
-                // page gives 4 pages. An empty view gives zero pages, but one page is still drawn.
-                if (m_dataSource.Count % m_Count > 0)
+                // page gives 4 pages. An empty view still prints one page.
+                if (rows % m_Count > 0)
                 {
-                    m_maxPageCount = m_dataSource.Count / m_Count + 1;
+                    m_maxPageCount = rows / m_Count + 1;
                 }
                 else
                 {
-                    m_maxPageCount = m_dataSource.Count / m_Count;
+                    m_maxPageCount = Math.Max(1, rows / m_Count);
                 }
             }
             else
             {
                 // Without pagination everything goes on one page, and the paper height is
-                // stretched to fit all rows, so m_maxPageCount keeps its prior value.
-                m_Count = m_dataSource.Count;
+                // stretched to fit all rows.
+                m_Count = rows;
+                m_maxPageCount = 1;
                 m_PageHeight = m_rptConfig.MarginTop + m_rptConfig.HeadHeight + m_rptConfig.THeadHeight +
-                               (m_dataSource.Count * m_rptConfig.CellHeight) + m_rptConfig.TFootHeight +
+                               (rows * m_rptConfig.CellHeight) + m_rptConfig.TFootHeight +
                                m_rptConfig.FootHeight + m_rptConfig.MarginBottom;
             }
             ((PrintDocument)sender).DefaultPageSettings = PageSetting;
@@ -309,7 +314,7 @@ namespace EvreVex.BaseLib
                 PaperSize pz = new PaperSize();
                 // PaperSize and Margins are in hundredths of an inch, hence the millimetre
                 // conversion.
-                pz.Height = MmToInch(m_rptConfig.PageHeight);
+                pz.Height = MmToInch(m_PageHeight);
                 pz.Width = MmToInch(m_rptConfig.PageWidth);
                 ps.PaperSize = pz;
 

@@ -49,6 +49,14 @@ public class PrintTests
         return int.Parse(info.Split('\n').First(l => l.StartsWith("Pages:")).Substring(6).Trim());
     }
 
+    /// <summary>Width x height of the first page in points, e.g. "595 x 841".</summary>
+    static string PageSize(string pdf)
+    {
+        string info = Run("pdfinfo", "\"" + pdf + "\"");
+        string size = info.Split('\n').First(l => l.StartsWith("Page size:")).Substring(10).Trim();
+        return size.Substring(0, size.IndexOf(" pts"));
+    }
+
     static RptPrinter Report(int rows)
     {
         Font font = new Font("宋体", 10.5f);
@@ -111,6 +119,28 @@ public class PrintTests
         string text = Run("pdftotext", "-layout \"" + pdf + "\" -");
         Assert.Contains("第3页/共3页", text);
         Assert.Contains("药品60", text);
+    }
+
+    [Fact]
+    public void RptPrinter_without_pagination_stretches_the_paper_to_all_rows()
+    {
+        // 10 + 20 + 8 + 60 * 8 + 8 + 10 + 10 = 546 mm high, one page
+        RptPrinter report = Report(60);
+        report.ReportConfig.Pagination = false;
+        string pdf = PrintToPdf(() => report.Print(RptPrinter.PrintAct.打印));
+        Assert.Equal(1, Pages(pdf));
+        Assert.Equal("595 x 1548", PageSize(pdf));
+        Assert.Contains("药品60", Run("pdftotext", "-layout \"" + pdf + "\" -"));
+    }
+
+    [Fact]
+    public void RptPrinter_prints_the_page_without_a_data_source()
+    {
+        RptPrinter report = Report(0);
+        report.DataSource = null;
+        string pdf = PrintToPdf(() => report.Print(RptPrinter.PrintAct.打印));
+        Assert.Equal(1, Pages(pdf));
+        Assert.Contains("药品销售清单", Run("pdftotext", "-layout \"" + pdf + "\" -"));
     }
 
     [Fact]
