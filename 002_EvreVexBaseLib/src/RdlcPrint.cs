@@ -116,13 +116,15 @@ namespace EvreVex.BaseLib
 
             string devinfo = "<DeviceInfo>" +
             "  <OutputFormat>EMF</OutputFormat>" +
-            "  <PageWidth>" + FromPixelToMM(m_pageSettings.PaperSize.Width) + "mm</PageWidth>" +
-            "  <PageHeight>" + FromPixelToMM(m_pageSettings.PaperSize.Height) + "mm</PageHeight>" +
-            "  <MarginTop>" + FromPixelToMM(m_pageSettings.Margins.Top) + "mm</MarginTop>" +
-            "  <MarginLeft>" + FromPixelToMM(m_pageSettings.Margins.Left) + "mm</MarginLeft>" +
-            "  <MarginRight>" + FromPixelToMM(m_pageSettings.Margins.Right) + "mm</MarginRight>" +
-            "  <MarginBottom>" + FromPixelToMM(m_pageSettings.Margins.Bottom) + "mm</MarginBottom>" +
+            "  <PageWidth>" + FromInchToCM(m_pageSettings.PaperSize.Width) + "cm</PageWidth>" +
+            "  <PageHeight>" + FromInchToCM(m_pageSettings.PaperSize.Height) + "cm</PageHeight>" +
+            "  <MarginTop>" + FromInchToCM(m_pageSettings.Margins.Top) + "cm</MarginTop>" +
+            "  <MarginLeft>" + FromInchToCM(m_pageSettings.Margins.Left) + "cm</MarginLeft>" +
+            "  <MarginRight>" + FromInchToCM(m_pageSettings.Margins.Right) + "cm</MarginRight>" +
+            "  <MarginBottom>" + FromInchToCM(m_pageSettings.Margins.Bottom) + "cm</MarginBottom>" +
             "</DeviceInfo>";
+            // Closes the page streams of an earlier print before its files are written again.
+            Dispose();
             m_streams = new List<Stream>();
             Warning[] warnings;
 
@@ -208,6 +210,7 @@ namespace EvreVex.BaseLib
             Metafile pageImage = new Metafile(m_streams[m_currentPageIndex]);
             // Drawn at the graphics origin, not at the margins.
             ev.Graphics.DrawImage(pageImage, 0, 0);
+            pageImage.Dispose();
             m_currentPageIndex++;
             ev.HasMorePages = (m_currentPageIndex < m_streams.Count);
         }

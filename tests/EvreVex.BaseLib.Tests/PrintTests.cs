@@ -168,5 +168,19 @@ public class PrintTests
         using (RdlcPrint print = new RdlcPrint())
             pdf = PrintToPdf(() => print.PrintReport(RdlcReader.GetRptStream("EvreVex.BaseLib.Reports.Blank.rdlc"), t.DefaultView, new ReportParameter[0]));
         Assert.Equal(1, Pages(pdf));
+        // Each page is rendered to an EMF next to the library, framed (in 0.01 mm) to the report's paper: A4, 210 x 297 mm.
+        byte[] emf = File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(typeof(RdlcPrint).Assembly.Location), "Report_1.EMF"));
+        Assert.InRange(BitConverter.ToInt32(emf, 32), 20950, 21050);
+        Assert.InRange(BitConverter.ToInt32(emf, 36), 29650, 29750);
+    }
+
+    [Fact]
+    public void RdlcPrint_prints_again_on_the_same_instance()
+    {
+        DataTable t = new DataTable();
+        t.Columns.Add("PHAM_NAME");
+        using (RdlcPrint print = new RdlcPrint())
+            for (int i = 0; i < 2; i++)
+                Assert.Equal(1, Pages(PrintToPdf(() => print.PrintReport(RdlcReader.GetRptStream("EvreVex.BaseLib.Reports.Blank.rdlc"), t.DefaultView, new ReportParameter[0]))));
     }
 }
