@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using EvreVex.BaseVFL;
 
 namespace EvreVex.BaseLib
 {
@@ -143,8 +144,8 @@ namespace EvreVex.BaseLib
                 if ('-' == e.KeyChar)
                 {
                     int index = this.SelectionStart;
-                    // A second minus is refused unless the caret is at the start.
-                    if (Text.IndexOf("-") != -1 && index > 0)
+                    // A second minus is refused unless it is typed at the start over a selection.
+                    if (Text.IndexOf("-") != -1 && (index > 0 || this.SelectionLength == 0))
                         e.Handled = true;
                     else
                         e.Handled = false;
@@ -167,12 +168,13 @@ namespace EvreVex.BaseLib
                         e.Handled = true;
                     }
                     //判断数值是否超出范围
-                    if (!e.Handled && Text.Length > 0 && Text != "-")
+                    if (!e.Handled && Text.Length > 0 && CurrencyMethod.IsNumber(Text))
                     {
                         // Example with MinValue 0 and MaxValue 100: for text "50" with the caret
                         // at the end, typing "0" gives "500", which is above 100, so the key is
-                        // refused.
-                        if (Convert.ToDecimal(Text) < _minValue || Convert.ToDecimal(Text) > _maxValue)
+                        // refused. More digits only take a value further from 0, so a value
+                        // between 0 and a limit of the same sign is still being typed.
+                        if (Convert.ToDecimal(Text) < Math.Min(_minValue, 0) || Convert.ToDecimal(Text) > Math.Max(_maxValue, 0))
                             e.Handled = true;
                         else
                         {
@@ -185,7 +187,7 @@ namespace EvreVex.BaseLib
                             if (Text.Length - (curser + length) > 0)
                                 right = Text.Substring(curser + length, Text.Length - (curser + length));
                             string newText = left + e.KeyChar + right;
-                            if (newText.Length > 0 && Convert.ToDecimal(newText) < _minValue || Convert.ToDecimal(newText) > _maxValue)
+                            if (newText.Length > 0 && Convert.ToDecimal(newText) < Math.Min(_minValue, 0) || Convert.ToDecimal(newText) > Math.Max(_maxValue, 0))
                                 e.Handled = true;
                         }
                     }

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using EvreVex.BaseVFL;
 namespace EvreVex.BaseLib
 {
     /// <summary>
@@ -59,7 +60,7 @@ namespace EvreVex.BaseLib
         ///  允许输入的数据类型
         /// </summary> 
         /// <remarks>设置值类型数据类型，若设置为 NumberTypes.正数则输入负数不起作用</remarks>
-        [Browsable(true), Description("允许输入的数据类型"), DefaultValue(0)]
+        [Browsable(true), Description("允许输入的数据类型"), DefaultValue(NumberTypes.正数)]
         public NumberTypes 数据类型
         {
             get { return _numberTypes; }
@@ -88,9 +89,9 @@ namespace EvreVex.BaseLib
                 else if (e.KeyChar == '-' && (_numberTypes == NumberTypes.负数 || _numberTypes == NumberTypes.全部))
                 {
                     int iSelectStart = this.SelectionStart;
-                    // A '-' is refused when the text already has one and the caret is not at the
-                    // start.
-                    if (this.Text.IndexOf("-") != -1 && iSelectStart > 0)
+                    // A '-' is refused when the text already has one, unless it is typed at the
+                    // start over a selection.
+                    if (this.Text.IndexOf("-") != -1 && (iSelectStart > 0 || this.SelectionLength == 0))
                         e.Handled = true;
                     else
                         e.Handled = false;
@@ -110,9 +111,9 @@ namespace EvreVex.BaseLib
                 }
                 if (Char.IsNumber(e.KeyChar))
                 {
-                    // For negative-only input, a digit cannot go in front of an existing leading
-                    // '-'.
-                    if (_numberTypes == NumberTypes.负数 && this.SelectionStart == 0 && this.Text.IndexOf('-') != -1)
+                    // A digit cannot go in front of an existing leading '-' (for negative-only
+                    // input not even over a selection).
+                    if ((_numberTypes == NumberTypes.负数 || this.SelectionLength == 0) && this.SelectionStart == 0 && this.Text.IndexOf('-') != -1)
                     {
                         e.Handled = true;
                     }
@@ -131,11 +132,12 @@ namespace EvreVex.BaseLib
                                 e.Handled = true;
                         }
                     }
-                    if (!e.Handled && this.Text.Length > 0 && this.Text != "-")
+                    if (!e.Handled && this.Text.Length > 0 && CurrencyMethod.IsNumber(this.Text))
                     {
                         // The current text is checked first. Once it is out of range, no further
-                        // digit is accepted.
-                        if (Convert.ToDecimal(this.Text) < _minValue || Convert.ToDecimal(this.Text) > _maxValue)
+                        // digit is accepted. More digits only take a value further from 0, so a
+                        // value between 0 and a limit of the same sign is still being typed.
+                        if (Convert.ToDecimal(this.Text) < Math.Min(_minValue, 0) || Convert.ToDecimal(this.Text) > Math.Max(_maxValue, 0))
                             e.Handled = true;
                         else
                         {
@@ -149,7 +151,7 @@ namespace EvreVex.BaseLib
                             // "15", the caret at 1 and no selection, key '0' gives "105". If the
                             // upper limit is 100, the key is refused.
                             string sAfter = sLeft + e.KeyChar + sRight;
-                            if (sAfter.Length > 0 && Convert.ToDecimal(sAfter) < _minValue || Convert.ToDecimal(sAfter) > _maxValue)
+                            if (sAfter.Length > 0 && Convert.ToDecimal(sAfter) < Math.Min(_minValue, 0) || Convert.ToDecimal(sAfter) > Math.Max(_maxValue, 0))
                                 e.Handled = true;
                         }
                     }

@@ -25,6 +25,21 @@ public class ControlTests
     }
 
     [Fact]
+    public void NumberTextBox_takes_values_over_its_lower_limit_and_partial_signed_input()
+    {
+        NumberTextBox box = new NumberTextBox { 数值上限 = 100, 数值下限 = 10 };
+        NumberTextBox signed = new NumberTextBox { 允许浮点的精度 = 1, 数据类型 = NumberTypes.全部 };
+        using (Ui.Host(box, signed))
+        {
+            Assert.Equal("15", Ui.Type(box, "15"));
+            Assert.Equal("-.5", Ui.Type(signed, "-.5"));
+            // neither a second '-' nor a digit goes in front of the leading '-'
+            signed.Select(0, 0);
+            Assert.Equal("-.5", Ui.Type(signed, "-3"));
+        }
+    }
+
+    [Fact]
     public void Number_cell_in_a_grid_edits_with_the_column_range()
     {
         DataGridView grid = new DataGridView();
@@ -38,6 +53,27 @@ public class ControlTests
             Assert.True(editor.Focused);
             // F2 selects the text; letters refused, "500" is over the column's MaxValue
             Assert.Equal("50", Ui.Type(editor, "50x0"));
+        }
+    }
+
+    [Fact]
+    public void Number_cell_takes_values_over_its_minimum_and_partial_signed_input()
+    {
+        DataGridView grid = new DataGridView();
+        grid.Columns.Add(new DataGridViewNumberColumn { MaxValue = 100, MinValue = 10 });
+        grid.Columns.Add(new DataGridViewNumberColumn());
+        grid.Rows.Add("50", "7");
+        using (Ui.Host(grid))
+        {
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+            Ui.KeyDown(grid, Keys.F2);
+            Assert.Equal("15", Ui.Type((TextBox)grid.EditingControl, "15"));
+            grid.CurrentCell = grid.Rows[0].Cells[1];
+            Ui.KeyDown(grid, Keys.F2);
+            TextBox editor = (TextBox)grid.EditingControl;
+            Assert.Equal("-.5", Ui.Type(editor, "-.5"));
+            editor.Select(0, 0);
+            Assert.Equal("-.5", Ui.Type(editor, "-"));
         }
     }
 
