@@ -15,7 +15,7 @@ namespace EvreVex.BaseLib
         private bool _isDisplyCurrencyCode;
         private string _currencyCode;
         private Color _negativeColor;
-        private string pt = "^-?(0|\\d{1,})(\\.\\d{1,4})?$";
+        private string pt = "^-?(0|[0-9]{1,})(\\.[0-9]{1,4})?$";
         private IContainer components = null;
         public CashTextBox()
         {
@@ -28,7 +28,7 @@ namespace EvreVex.BaseLib
         }
         #region 自定义属性
 
-        [DefaultValue(true)]
+        [DefaultValue(false)]
         [Description("是否允许显示货币符号")]
         [Browsable(true)]
         public bool 是否显示货币符号
@@ -141,13 +141,15 @@ namespace EvreVex.BaseLib
             if (!string.IsNullOrEmpty(this._currencyCode))
             {
                 string strValue = Text.Replace(this._currencyCode, "");
-                if (strValue != "")
+                // Text that is not a number (refused on leaving, or still being typed) is left as
+                // it is, and a symbol already shown is not added again.
+                if (strValue != "" && CurrencyMethod.IsNumber(strValue))
                 {
                     if (Convert.ToDecimal(strValue) < 0)
                     {
                         this.ForeColor = this._negativeColor;
                     }
-                    if (this._isDisplyCurrencyCode)
+                    if (this._isDisplyCurrencyCode && this.Text.IndexOf(this._currencyCode) == -1)
                     {
                         this.Text = this._currencyCode + this.Text;
                     }
@@ -162,7 +164,7 @@ namespace EvreVex.BaseLib
         public string ChinsesFinaceNumber()
         {
             // Only the bare number text is passed to the converter.
-            string value = Text.Replace(this._currencyCode, "");
+            string value = string.IsNullOrEmpty(this._currencyCode) ? Text : Text.Replace(this._currencyCode, "");
             return ConvertRmb.ToChineseRMB(value);
         }
         #endregion

@@ -86,6 +86,8 @@ public class ControlTests
             box.Text = "1005.3";
             Assert.Equal("1005.30", box.Text);
             Assert.Equal("壹仟零伍元叁角整", box.ChinsesFinaceNumber());
+            box.显示货币符号 = "";
+            Assert.Equal("壹仟零伍元叁角整", box.ChinsesFinaceNumber());
         }
     }
 
@@ -111,7 +113,42 @@ public class ControlTests
             int boxes = Ui.ClosingDialogs(f => f.GetType().DeclaringType == typeof(MessageBox), () => Validate(box, bad));
             Assert.True(bad.Cancel);
             Assert.Equal(2, boxes);
+
+            box.Text = "１２";   // pasted full-width digits
+            CancelEventArgs wide = new CancelEventArgs();
+            Ui.ClosingDialogs(f => f.GetType().DeclaringType == typeof(MessageBox), () => Validate(box, wide));
+            Assert.True(wide.Cancel);
         }
+    }
+
+    [Fact]
+    public void CashTextBox_paints_its_symbol_once_over_any_text()
+    {
+        CashTextBox box = new CashTextBox { 是否显示货币符号 = true };
+        using (Ui.Host(box))
+        {
+            box.Text = "12";
+            Paint(box);
+            Paint(box);
+            Assert.Equal("￥12.00", box.Text);
+            box.Text = "12a";   // refused on leaving, stays in the box
+            Paint(box);
+        }
+    }
+
+    [Fact]
+    public void Designer_keeps_the_symbol_shown_and_all_numbers_allowed()
+    {
+        CashTextBox box = new CashTextBox { 是否显示货币符号 = true, 数据类型 = NumberTypes.全部 };
+        PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(box);
+        Assert.True(properties["是否显示货币符号"].ShouldSerializeValue(box));
+        Assert.True(properties["数据类型"].ShouldSerializeValue(box));
+    }
+
+    static void Paint(CashTextBox box)
+    {
+        using (Graphics g = box.CreateGraphics())
+            typeof(CashTextBox).GetMethod("OnPaint", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(box, new object[] { new PaintEventArgs(g, box.ClientRectangle) });
     }
 
     static void Validate(CashTextBox box, CancelEventArgs e)
