@@ -14,6 +14,8 @@ namespace EvreVex.BaseLib
 		public DateTimePickerEX()
 		{
 			InitializeComponent();
+			this.Format = DateTimePickerFormat.Short;
+			this.ValueChanged += new System.EventHandler(this.UseDateTimePicker_ValueChanged);
 		}
 		public DateTimePickerEX(IContainer container)
 		{
@@ -27,7 +29,7 @@ namespace EvreVex.BaseLib
 		private void UseDateTimePicker_ValueChanged(object sender, EventArgs e)
 		{
 			// Any date change drops the one-space format and goes back to Short, so the picked date
-			// shows again. Only the IContainer constructor hooks this and sets Short format.
+			// shows again. Both constructors hook this and set Short format.
 			this.CustomFormat = null;
 			this.Format = DateTimePickerFormat.Short;
 		}
@@ -49,6 +51,9 @@ namespace EvreVex.BaseLib
 				else
 				{
 					base.Value = value.Value;
+					// A date equal to the one held raises no change event, so the blank format
+					// is dropped here as well.
+					UseDateTimePicker_ValueChanged(this, EventArgs.Empty);
 				}
 			}
 		}

@@ -176,6 +176,22 @@ public class ControlTests
     }
 
     [Fact]
+    public void DateTimePickerEX_without_a_container_shows_a_date_picked_or_set_again_after_clearing()
+    {
+        DateTimePickerEX picker = new DateTimePickerEX();
+        using (Ui.Host(picker))
+        {
+            picker.Value = new DateTime(2020, 5, 6);
+            Ui.KeyUp(picker, Keys.Delete);
+            ((DateTimePicker)picker).Value = new DateTime(2021, 1, 2);   // picked from the calendar
+            Assert.Equal(new DateTime(2021, 1, 2), picker.Value);
+            picker.Value = null;
+            picker.Value = new DateTime(2021, 1, 2);
+            Assert.Equal(new DateTime(2021, 1, 2), picker.Value);
+        }
+    }
+
+    [Fact]
     public void ComboboxListView_picks_an_item()
     {
         ComboboxListView combo = new ComboboxListView { ShowTextIndex = 1, ValueIndex = 0 };
