@@ -19,8 +19,8 @@ namespace EvreVex.BaseLib
             set
             {
                 // Null passes. Otherwise the value must be a DataGridViewDateTimeCell or one of
-                // its base types, or InvalidCastException is thrown.
-                if (value != null && !value.GetType().IsAssignableFrom(typeof(DataGridViewDateTimeCell)))
+                // its subclasses, or InvalidCastException is thrown.
+                if (value != null && !typeof(DataGridViewDateTimeCell).IsAssignableFrom(value.GetType()))
                 {
                     throw new System.InvalidCastException("不是DataGridViewDateTimeCell");
 

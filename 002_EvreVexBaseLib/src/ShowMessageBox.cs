@@ -40,7 +40,7 @@ namespace EvreVex.BaseLib
                 // The inner part is cut out only when the first newline comes after the arrow.
                 if (rDot > pDot) _msg = _msg.Substring(pDot, rDot - pDot);
                 pDot = _msg.IndexOf("(");
-                rDot = _msg.IndexOf(")");
+                rDot = _msg.IndexOf(")", pDot + 1);
                 if (pDot > -1 && rDot > -1) _msg = _msg.Remove(pDot, rDot - pDot + 1);
                 // Long messages get a blank line after the first colon.
                 if(_msg.Length >20)

@@ -77,6 +77,7 @@ namespace EvreVex.BaseLib
         {
             if (null == deptSet) return;
             _deptDS = deptSet;
+            TreeView.Nodes.Clear();
             TreeNode tn;
             foreach (DataRow dr in _deptDS.Tables["DEPT_ORGAN"].Rows)
             {
