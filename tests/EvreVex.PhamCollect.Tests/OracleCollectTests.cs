@@ -63,6 +63,10 @@ namespace EvreVex.PhamCollect.Tests
             DataSet ds = new Collect().GetSaleData(
                 "select SALE_NO, QTY from SALEVIEW where SALE_DATE >= @begin_date and SALE_DATE <= @END_DATE and QTY > 6", Begin, End, OracleBusinessDb.DataClass);
             Assert.Equal(new[] { "XS0001" }, Column(ds, "SALE_NO"));
+            // Literals keep their case.
+            ds = new Collect().GetSaleData(
+                "select SALE_NO from SALEVIEW where SALE_DATE >= @BEGIN_DATE and SALE_DATE <= @END_DATE and SPEC = '0.25g*24粒'", Begin, End, OracleBusinessDb.DataClass);
+            Assert.Equal(new[] { "XS0001" }, Column(ds, "SALE_NO"));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 
 namespace EvreVex.PhamCollect.App
 {
@@ -34,13 +35,13 @@ namespace EvreVex.PhamCollect.App
         /// <returns>结果</returns>
         public static string OraProc(string interSql, string beginDate, string endDate)
         {
-            // Upper-casing happens first, so placeholders written in lower case still match. It
-            // also changes the case of every literal in the SQL.
-            string strSql = interSql.ToUpper();
+            // The placeholders match in any case; the rest of the SQL, literals included, is
+            // kept as written.
+            string strSql = interSql;
             string beginDateTemp = "TO_DATE('" + Escape(beginDate) + "','yyyy-mm-dd hh24:mi:ss')";
             string endDateTemp = "TO_DATE('" + Escape(endDate) + "','yyyy-mm-dd hh24:mi:ss')";
-            strSql = strSql.Replace("@BEGIN_DATE", beginDateTemp);
-            strSql = strSql.Replace("@END_DATE", endDateTemp);
+            strSql = Regex.Replace(strSql, "@BEGIN_DATE", m => beginDateTemp, RegexOptions.IgnoreCase);
+            strSql = Regex.Replace(strSql, "@END_DATE", m => endDateTemp, RegexOptions.IgnoreCase);
 
             return strSql;
         }

@@ -62,8 +62,8 @@ namespace EvreVex.PhamCollect.OracleDAL
         /// <returns>药品信息</returns>
         public DataSet GetListByStockDate(string interSql, string beginDate, string endDate)
         {
-            // OraProc upper-cases the whole interface SQL before it substitutes the dates. Any
-            // case-sensitive literal inside that SQL changes with it.
+            // OraProc substitutes the dates, matching the placeholders in any case; the rest of
+            // the interface SQL is kept as written.
             string sqlStockList = SQLDateProc.OraProc(interSql, beginDate, endDate);
             return DbHelperOra.Query(sqlStockList);
         }
@@ -150,7 +150,7 @@ namespace EvreVex.PhamCollect.OracleDAL
         /// <returns>药品信息</returns>
         public DataSet GetListByStockDate(string interSql, string beginDate, string endDate, int DataClass)
         {
-            // Same upper-casing and TO_DATE substitution as the version without DataClass.
+            // Same TO_DATE substitution as the version without DataClass.
             string sqlStockList = SQLDateProc.OraProc(interSql, beginDate, endDate);
             return DbHelperOra.Query(sqlStockList, DataClass);
         }
