@@ -76,7 +76,7 @@ namespace EvreVex.PhamCollect.Tests
             Assert.True(excel.ReadExcel(Book, "销售", "无此表", "库存"));
             Assert.Null(excel.StockDataSet);
 
-            Assert.True(excel.ReadExcel(Book, "甲", "乙", "丙"));
+            Assert.False(excel.ReadExcel(Book, "甲", "乙", "丙"));
             Assert.Equal("选定的Excel文件中无内容.", excel.ReadFailHint);
         }
     }

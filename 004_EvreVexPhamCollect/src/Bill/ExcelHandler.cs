@@ -129,6 +129,7 @@ namespace EvreVex.PhamCollect.Bill
 
             // The sets are parsed sale, stock, store. If one throws, the sets before it keep their
             // new values and the later ones keep whatever they held before.
+            ReadFailHint = null;
             try
             {
                 this.SaleDataSet = this.ParseSaleDataSet(saleDS);
@@ -137,19 +138,21 @@ namespace EvreVex.PhamCollect.Bill
             }
             catch(Exception e)
             {
-                // The parsers set a row-specific ReadFailHint before they rethrow; this line
-                // replaces that hint with the exception text.
-                ReadFailHint = e.Message;
+                // The parsers set a row-specific ReadFailHint before they rethrow; the exception
+                // text is used only when none was set.
+                if (string.IsNullOrEmpty(ReadFailHint))
+                {
+                    ReadFailHint = e.Message;
+                }
                 return false;
             }
             
-            // A file whose three sheets are all missing or hold only a header still returns true
-            // here, with the hint set. ReadMAExcel and ReadHExcel return false in the same case,
-            // so callers must check ReadFailHint as well as the result.
+            // A file whose three sheets are all missing or hold only a header returns false with
+            // the hint set, as ReadMAExcel and ReadHExcel do.
             if(SaleDataSet == null && StockDataSet == null && StoreDataSet == null)
             {
                 ReadFailHint = "选定的Excel文件中无内容.";
-                return true;
+                return false;
             }
             
             return true;
@@ -552,6 +555,7 @@ namespace EvreVex.PhamCollect.Bill
                         catch
                         {
                             ReadFailHint = "库存数据中的“有效期至”列的第" + i + "行有误！";
+                            throw;
                         }
                     }
                 }
@@ -775,6 +779,7 @@ namespace EvreVex.PhamCollect.Bill
                         catch
                         {
                             ReadFailHint = "进货数据中的“有效期至”列的第" + i + "行有误！";
+                            throw;
                         }
                     }
                 }
