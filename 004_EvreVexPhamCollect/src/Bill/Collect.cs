@@ -107,6 +107,7 @@ namespace EvreVex.PhamCollect.Bill
             SaleViewManager saleMgr=new SaleViewManager();
 
             DataSet saleDS=saleMgr.GetListBySaleDate(interSQL,beginDate,endDate,dataClass);
+            SaleDataRow=saleDS.Tables[0].Rows.Count;
 
             //处理销售数据结果
             SaleDS=saleDS;
@@ -171,6 +172,7 @@ namespace EvreVex.PhamCollect.Bill
         {
             StoreViewManager storeMgr=new StoreViewManager();
             DataSet storeDS=storeMgr.GetListByStore(interfaceSQL);
+            StoreDataRow=storeDS.Tables[0].Rows.Count;
 
             StoreDS=storeDS;
             return DataSetHandler.getDataSetSavable(storeDS);
@@ -199,6 +201,7 @@ namespace EvreVex.PhamCollect.Bill
         {
             StoreViewManager storeMgr=new StoreViewManager();
             DataSet storeDS=storeMgr.GetListByStore(interfaceSQL,dataClass);
+            StoreDataRow=storeDS.Tables[0].Rows.Count;
 
             StoreDS=storeDS;
             return DataSetHandler.getDataSetSavable(storeDS);
@@ -271,7 +274,7 @@ namespace EvreVex.PhamCollect.Bill
             return DataSetHandler.getDataSetSavable(saleDS);
         }
         /// <summary>
-        /// Interface overload for instruments. Unlike the drug sale interface overload, it does set
+        /// Interface overload for instruments. Like the drug sale interface overload, it sets
         /// SaleDataRow.
         /// </summary>
         public DataSet GetInstrumentSaleData(string interfaceSQL,string beginDate,string endDate,int dataClass)
@@ -335,7 +338,7 @@ namespace EvreVex.PhamCollect.Bill
             return DataSetHandler.getDataSetSavable(storeDS);
         }
         /// <summary>
-        /// Interface overload that also updates StoreDataRow, unlike the drug store interface
+        /// Interface overload that also updates StoreDataRow, like the drug store interface
         /// overload.
         /// </summary>
         public DataSet GetInstrumentStoreData(string interfaceSQL,int dataClass)

@@ -84,7 +84,7 @@ namespace EvreVex.PhamCollect.Bill
             SaleViewManager saleVM = new SaleViewManager();
             DataSet saleDS = saleVM.GetListBySaleDate(interSQL, beginDate, endDate);
             // This overload runs the caller's interface SQL and stores the raw set in SaleDS.
-            // SaleDataRow keeps whatever value it had before this call.
+            SaleDataRow = saleDS.Tables[0].Rows.Count;
             SaleDS = saleDS;
             return DataSetHandler.getDataSetSavable(saleDS);
         }
@@ -179,6 +179,7 @@ namespace EvreVex.PhamCollect.Bill
         {
             StoreViewManager storeVM = new StoreViewManager();
             DataSet storeDS = storeVM.GetListByStore(interfaceSQL);   //从视图中获取库存数据
+            StoreDataRow = storeDS.Tables[0].Rows.Count;
             StoreDS = storeDS;
             return DataSetHandler.getDataSetSavable(storeDS);
         }
