@@ -13,9 +13,9 @@ namespace EvreVex.PhamCollect.APP
     {
         public static void SetDataSource(IWin32Window form)
         {
+            DataConnectionDialog dcd = new DataConnectionDialog();
             try
             {
-               DataConnectionDialog dcd = new DataConnectionDialog();
                dcd.DataSources.Add(DataSource.SqlDataSource);
                dcd.DataSources.Add(DataSource.OracleDataSource);
 			   dcd.DataSources.Add(DataSource.OdbcDataSource);
@@ -65,6 +65,10 @@ namespace EvreVex.PhamCollect.APP
             {
                 throw;
             }
+            finally
+            {
+                dcd.Dispose();
+            }
         }
 
 		/// <summary>
@@ -73,9 +77,9 @@ namespace EvreVex.PhamCollect.APP
 		/// </summary>
 		public static void SetDataSource(IWin32Window form , int DataClass)
         {
+			DataConnectionDialog dcd = new DataConnectionDialog();
 			try
             {
-				DataConnectionDialog dcd = new DataConnectionDialog();
 				dcd.DataSources.Add(DataSource.SqlDataSource);
 				dcd.DataSources.Add(DataSource.OracleDataSource);
 				dcd.DataSources.Add(DataSource.OdbcDataSource);
@@ -115,6 +119,10 @@ namespace EvreVex.PhamCollect.APP
             catch
             {
                 throw;
+            }
+            finally
+            {
+                dcd.Dispose();
             }
         }
 
