@@ -32,16 +32,14 @@ namespace EvreVex.PhamCollect.DALFactory
         {
             try
             {
-                // Load failures are caught below and come back as null. CreateInstance itself
-                // returns null when classNamespace names no type.
+                // Load and constructor failures reach the caller. CreateInstance itself returns
+                // null when classNamespace names no type.
                 object objType = Assembly.Load(AssemblyPath).CreateInstance(classNamespace);
                 return objType;
             }
             catch
             {
-                // Every failure becomes null, so callers see a NullReferenceException later, not
-                // this error.
-                return null;
+                throw;
             }
         }
 		
