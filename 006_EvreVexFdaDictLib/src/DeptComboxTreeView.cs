@@ -76,7 +76,7 @@ namespace EvreVex.FdaDictLib
         /// 机构根代码
         /// </summary>
         [Browsable(true)]
-        [DefaultValue("")]
+        [DefaultValue("65")]
         [Description("机构根代码，如新疆则取65")]
         public string RootDeptCode
         {
@@ -162,10 +162,10 @@ namespace EvreVex.FdaDictLib
             foreach (DataRow row in deptDT.Rows)
             {
                 // A child's id is its parent's id with trailing zeros trimmed plus two more
-                // characters. For example, "6500" trims to "65" and matches "6501". An id shorter
-                // than 2 characters makes Substring throw, which ends the build in GenTreeView's
-                // message box.
-                if (CurrencyMethod.TrimEndZero(parentId,'0') == row["DEPT_ID"].ToString().Substring(0, row["DEPT_ID"].ToString().Length - 2))
+                // characters. For example, "6500" trims to "65" and matches "6501", but not
+                // itself. An id shorter than 2 characters makes Substring throw, which ends the
+                // build in GenTreeView's message box.
+                if (row["DEPT_ID"].ToString() != parentId && CurrencyMethod.TrimEndZero(parentId,'0') == row["DEPT_ID"].ToString().Substring(0, row["DEPT_ID"].ToString().Length - 2))
                 {
                     childNode = new TreeNode();
                     childNode.Text = row["DEPT_NAME"].ToString();

@@ -82,7 +82,7 @@ namespace EvreVex.FdaDictLib
         /// </summary>
         [Description("地区根代码，如新疆则取650000")]
         [Browsable(true)]
-        [DefaultValue("")]
+        [DefaultValue("650000")]
         public string RootRegionCode
         {
             get

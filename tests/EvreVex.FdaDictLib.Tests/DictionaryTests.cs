@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.IO;
@@ -72,6 +73,38 @@ namespace EvreVex.FdaDictLib.Tests
                 combo.CurrentRegionCode = "650202";
                 Assert.Equal("独山子区", combo.Text);
                 Assert.Equal("650202", combo.CurrentRegionCode);
+            }
+        }
+
+        [Fact]
+        public void DeptCombo_CodeEndingInZeros_IsNotItsOwnChild()
+        {
+            DataTable dept = LocalDict.DeptDataSet.Tables[0];
+            DataRow row = dept.Rows.Add("6500", "自治区局机关");
+            try
+            {
+                using (DeptComboxTreeView combo = new DeptComboxTreeView())
+                {
+                    Assert.Equal(4, combo.TreeView.Nodes[0].Nodes.Count);
+                }
+            }
+            finally
+            {
+                dept.Rows.Remove(row);
+            }
+        }
+
+        [Fact]
+        public void RegionAndDeptCombos_EmptyRootCode_IsSavedByTheDesigner()
+        {
+            using (RegionComboxTreeView region = new RegionComboxTreeView())
+            using (DeptComboxTreeView dept = new DeptComboxTreeView())
+            {
+                region.RootRegionCode = "";
+                dept.RootDeptCode = "";
+
+                Assert.True(TypeDescriptor.GetProperties(region)["RootRegionCode"].ShouldSerializeValue(region));
+                Assert.True(TypeDescriptor.GetProperties(dept)["RootDeptCode"].ShouldSerializeValue(dept));
             }
         }
 
