@@ -150,8 +150,8 @@ namespace EvreVex.FdaDictLib
                 ProcessDataSetByte(dsAll);
                 #region 编辑器关联字典预加载
                 // These property reads are there only to trigger each lazy load, which downloads
-                // or reads the cache file. The region dictionary downloads only when online. The
-                // other four download whenever their field is null, whatever the online status.
+                // or reads the cache file. The region, shape, unit and company-class dictionaries
+                // download only when online and their field is null.
                 DataSet rDict = RegionDictDataSet;
                 DataSet flDict = FuncClassDataSet;
                 DataSet shDict = ShapeDictDs;
@@ -348,7 +348,7 @@ namespace EvreVex.FdaDictLib
         {
             get
             {
-                if (_ShapeDictDs == null)
+                if (_ShapeDictDs == null && IsOnlineStatus)
                 {
                     GolbalService gs = GolbalService.GetGolbalService();
                     DrugWS.DrugWS ws = ServiceHelper.GetDrugService(gs.PubWebServiceURL);
@@ -357,9 +357,9 @@ namespace EvreVex.FdaDictLib
                 }
                 else
                 {
-                    // Each access while the field is set reloads it from the cache file. If that
-                    // file is missing or malformed, this returns null and the next access
-                    // downloads again.
+                    // Each access while the field is set, or while offline, reloads it from the
+                    // cache file. If that file is missing or malformed, this returns null and the
+                    // next access online downloads again.
                     _ShapeDictDs = DataSetSerialize.DeSerialize("SHAPE_DICT");
                 }
                 return _ShapeDictDs;
@@ -373,7 +373,7 @@ namespace EvreVex.FdaDictLib
         {
             get
             {
-                if (_UnitDictDs == null)
+                if (_UnitDictDs == null && IsOnlineStatus)
                 {
                     GolbalService gs = GolbalService.GetGolbalService();
                     DrugWS.DrugWS ws = ServiceHelper.GetDrugService(gs.PubWebServiceURL);
@@ -394,7 +394,7 @@ namespace EvreVex.FdaDictLib
         {
             get
             {
-                if (_CorpClassDS == null)
+                if (_CorpClassDS == null && IsOnlineStatus)
                 {
                     GolbalService gs = GolbalService.GetGolbalService();
                     CorpWS.CorpWS ws = ServiceHelper.GetCorpService(gs.PubWebServiceURL);
@@ -414,7 +414,7 @@ namespace EvreVex.FdaDictLib
         {
             get
             {
-                if (_CorpClassDicDS == null)
+                if (_CorpClassDicDS == null && IsOnlineStatus)
                 {
                     GolbalService gs = GolbalService.GetGolbalService();
                     CorpWS.CorpWS ws = ServiceHelper.GetCorpService(gs.PubWebServiceURL);

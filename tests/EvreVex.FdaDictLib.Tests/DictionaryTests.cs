@@ -46,6 +46,27 @@ namespace EvreVex.FdaDictLib.Tests
         }
 
         [Fact]
+        public void ShapeDict_OfflineWithoutCacheFile_CallsNoService()
+        {
+            string file = Path.Combine(Path.GetDirectoryName(typeof(LocalDict).Assembly.Location), "Data", "SHAPE_DICT.data");
+            File.Move(file, file + ".bak");
+            GolbalService gs = GolbalService.GetGolbalService();
+            gs.OnlineStatus = false;
+            try
+            {
+                LocalDict.NewDictDownLoad();
+                Assert.Null(LocalDict.ShapeDictDs);
+            }
+            finally
+            {
+                File.Copy(file + ".bak", file, true);
+                File.Delete(file + ".bak");
+                LocalDict.NewDictDownLoad();
+                gs.OnlineStatus = true;
+            }
+        }
+
+        [Fact]
         public void DeptCombo_ShowsDepartmentsAsTree_AndSelectsByCode()
         {
             using (DeptComboxTreeView combo = new DeptComboxTreeView())
