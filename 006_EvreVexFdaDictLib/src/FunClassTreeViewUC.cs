@@ -328,9 +328,8 @@ namespace EvreVex.FdaDictLib
         {
             get
             {
-                // Returns true when the selected node has no children, so the value is the
-                // opposite of what the name suggests.
-                if (SelectedNode.Nodes.Count == 0)
+                // Returns true when the selected node has children.
+                if (SelectedNode.Nodes.Count != 0)
                 {
                     return true;
 

@@ -171,6 +171,7 @@ namespace EvreVex.FdaDictLib.Tests
                 Assert.Equal(22, id);
                 Assert.Equal("非甾体抗炎药", name);
                 Assert.Equal(2, tree.FuncClassRootID);
+                Assert.False(tree.CurrentNoteIsHaveChildNode);
             }
         }
 
