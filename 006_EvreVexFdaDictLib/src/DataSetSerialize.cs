@@ -41,7 +41,7 @@ namespace EvreVex.FdaDictLib
             string fullName = CurrentDir + "\\Data\\" + FileName + ".data";
             if (File.Exists(fullName))
             {
-                using (FileStream fs = new FileStream(fullName, FileMode.Open))
+                using (FileStream fs = new FileStream(fullName, FileMode.Open, FileAccess.Read))
                 {
                     XmlReaderSettings settings = new XmlReaderSettings();
                     // DTDs are refused and no external resources are resolved while reading the
