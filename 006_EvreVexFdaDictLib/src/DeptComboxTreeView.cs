@@ -104,7 +104,7 @@ namespace EvreVex.FdaDictLib
         {
             try
             {
-                if (!DesignMode)
+                if (!DesignMode && LicenseManager.UsageMode != LicenseUsageMode.Designtime)
                 {
                     TreeView.Nodes.Clear();
                     if (deptDT == null)

@@ -69,7 +69,7 @@ namespace EvreVex.FdaDictLib
         {
             try
             {
-                if (!DesignMode)
+                if (!DesignMode && LicenseManager.UsageMode != LicenseUsageMode.Designtime)
                 {
                     TreeView.Nodes.Clear();
                     // The data set is re-read from the cache on every rebuild, unlike the region

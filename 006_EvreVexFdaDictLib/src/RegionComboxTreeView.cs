@@ -107,7 +107,7 @@ namespace EvreVex.FdaDictLib
         {
             try
             {
-                if (!DesignMode)
+                if (!DesignMode && LicenseManager.UsageMode != LicenseUsageMode.Designtime)
                 {
                     TreeView.Nodes.Clear();
                     // The region table is read from the cache once and reused on every rebuild.

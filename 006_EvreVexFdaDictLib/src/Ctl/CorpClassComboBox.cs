@@ -30,7 +30,7 @@ namespace EvreVex.FdaDictLib.Ctl
         {
             try
             {
-                if (!this.DesignMode)
+                if (!this.DesignMode && System.ComponentModel.LicenseManager.UsageMode != System.ComponentModel.LicenseUsageMode.Designtime)
                 {
                     this.TreeView.Nodes.Clear();
                     if (CorpClassDicDT == null)

@@ -43,15 +43,16 @@ namespace EvreVex.FdaDictLib.Ctl
         }
 
         /// <summary>
-        /// Items are cleared before rebinding so a repeat call does not leave old entries; setting
-        /// DataSource then replaces the list.
+        /// The list is unbound and its items cleared before rebinding so a repeat call does not
+        /// leave old entries; setting DataSource then replaces the list.
         /// </summary>
         public void LoadData()
         {
             try
             {
-                if (!this.DesignMode)
+                if (!this.DesignMode && System.ComponentModel.LicenseManager.UsageMode != System.ComponentModel.LicenseUsageMode.Designtime)
                 {
+                    this.DataSource = null;
                     this.Items.Clear();
                     GolbalService gs = GolbalService.GetGolbalService();
                     CorpWS.CorpWS corp = ServiceHelper.GetCorpService(gs.PubWebServiceURL);

@@ -72,11 +72,12 @@ namespace EvreVex.FdaDictLib.Ctl
         {
             try
             {
-                // DesignMode is still false inside a constructor, so this guard only helps when
-                // LoadData is called again later.
-                if (!DesignMode)
+                // DesignMode is still false inside a constructor, so the designer is also told by
+                // the usage mode.
+                if (!DesignMode && LicenseManager.UsageMode != LicenseUsageMode.Designtime)
                 {
                     //清空菜单栏上的数据
+                    DataSource = null;
                     Items.Clear();
                     //循环便利数据库中的 剂型
                     DataSet ShapeNameDs = LocalDict.ShapeDictDs;
