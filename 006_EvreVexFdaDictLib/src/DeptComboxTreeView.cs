@@ -219,7 +219,8 @@ namespace EvreVex.FdaDictLib
                 }
                 else
                 {
-                    // An empty or null code clears only the displayed text.
+                    // An empty or null code clears the displayed text and the tree's selection.
+                    TreeView.SelectedNode = null;
                     this.Text = "";
                 }
             }

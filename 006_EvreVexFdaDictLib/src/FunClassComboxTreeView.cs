@@ -154,8 +154,7 @@ namespace EvreVex.FdaDictLib
             }
             set
             {
-                // 0 means no selection and only clears the text, leaving the tree's selection
-                // unchanged.
+                // 0 means no selection and clears the text and the tree's selection.
                 if (value != 0)
                 {
                     if (!DesignMode)
@@ -182,6 +181,7 @@ namespace EvreVex.FdaDictLib
                 }
                 else
                 {
+                    TreeView.SelectedNode = null;
                     this.Text = "";
                 }
             }

@@ -235,8 +235,8 @@ namespace EvreVex.FdaDictLib
                 }
                 else
                 {
-                    // An empty or null code clears only the displayed text and leaves the tree's
-                    // selection as it was.
+                    // An empty or null code clears the displayed text and the tree's selection.
+                    TreeView.SelectedNode = null;
                     this.Text = "";
                 }
             }

@@ -54,6 +54,9 @@ namespace EvreVex.FdaDictLib
         private EvreVex.FdaDictLib.Ctl.CorporationSelectTextBoxUC corpComboBox;
         private Button button1;
         private Button impButton;
+        // The filters of the last query, which the page fetches reuse.
+        private string qPhamName, qPhamCode, qTradeName, qTradeCode, qPassNo;
+        private int qFunClassId, qCorpId;
 
 
         public phamInfoForm()
@@ -253,6 +256,8 @@ namespace EvreVex.FdaDictLib
                 this.UseWaitCursor = true;
                 // The page count must use the same filters, in the same argument order, as the
                 // page fetches. Otherwise the pager's total will not match the rows it can reach.
+                qPhamName = phamNameTextBox.Text; qPhamCode = phamCodeTextBox.Text; qTradeName = tradeNameTextBox.Text; qTradeCode = tradeCodeTextBox.Text;
+                qPassNo = passNoTextBox.Text; qFunClassId = funClassCombox.FunClassId; qCorpId = corpComboBox.CorpId;
                 int iPageCount = PhamProc.GetPhamSpecPageSum(phamNameTextBox.Text, phamCodeTextBox.Text, tradeNameTextBox.Text, tradeCodeTextBox.Text, passNoTextBox.Text, funClassCombox.FunClassId, corpComboBox.CorpId);
                 // Only page 1 is fetched here, 15 rows at a time. The same page size is passed to
                 // BegQuery and to the per-page fetch, so all three must change together.
@@ -277,8 +282,8 @@ namespace EvreVex.FdaDictLib
         }
 
         /// <summary>
-        /// PageNum is the page the pager asks for. The filters are read again from the input boxes
-        /// at this moment rather than kept from the original query.
+        /// PageNum is the page the pager asks for. The filters are those kept from the query, not
+        /// the input boxes as they are now.
         /// </summary>
         private void pageDataView1_EventPage(int PageNum)
         {
@@ -289,7 +294,7 @@ namespace EvreVex.FdaDictLib
                 // Later pages are bound straight to the grid as a DataTable, while the first page
                 // goes in through a BindingSource.
                 this.pageDataView1.dataGridView1.DataSource =
-                    PhamProc.GetPhamSpecPageData(PageNum, 15, phamNameTextBox.Text, phamCodeTextBox.Text, tradeNameTextBox.Text, tradeCodeTextBox.Text, passNoTextBox.Text, funClassCombox.FunClassId,corpComboBox.CorpId);
+                    PhamProc.GetPhamSpecPageData(PageNum, 15, qPhamName, qPhamCode, qTradeName, qTradeCode, qPassNo, qFunClassId, qCorpId);
                 this.Cursor = Cursors.Default;
                 this.UseWaitCursor = false;
             }

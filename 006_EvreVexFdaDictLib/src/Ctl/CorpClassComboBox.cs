@@ -113,7 +113,7 @@ namespace EvreVex.FdaDictLib.Ctl
             }
             set
             {
-                // Zero means no class and only clears the text; no tree node is deselected.
+                // Zero means no class and clears the text and the tree's selection.
                 if (value != 0)
                 {
                     if (!this.DesignMode)
@@ -140,6 +140,7 @@ namespace EvreVex.FdaDictLib.Ctl
                 }
                 else
                 {
+                    TreeView.SelectedNode = null;
                     this.Text = "";
                 }
             }

@@ -220,6 +220,7 @@ namespace EvreVex.FdaDictLib.Ctl
                 // The id is stored even when the lookup finds no match, and the matched name comes
                 // back through str.
                 _CorpId = CorporationProc.GetCorporationByInput(_dtCorp, InputCode, ref str);
+                isSucceed = _CorpId > 0;
 
              
                 // When factory-name-only input is allowed, an empty match leaves the user's typed
@@ -231,7 +232,7 @@ namespace EvreVex.FdaDictLib.Ctl
             {
                 throw;
             }
-            // Always returns false; a successful lookup is not reported back to the caller.
+            // True when the lookup found a company.
             return isSucceed;
         }
 

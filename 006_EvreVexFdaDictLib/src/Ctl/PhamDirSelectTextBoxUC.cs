@@ -144,6 +144,7 @@ namespace EvreVex.FdaDictLib.Ctl
                 // The lookup returns the id and writes the display text into retStr. The box text
                 // is then replaced with it.
                 _CorpId = PhamDirProc.GetPhamDirProcByInput(_dtCorp, InputCode, ref retStr);
+                Flag = _CorpId > 0;
 
                 TextBox1.Text = retStr;
             }
@@ -152,7 +153,7 @@ namespace EvreVex.FdaDictLib.Ctl
                 throw;
             }
 
-            // Flag is never set, so this always returns false.
+            // True when the lookup found a drug name.
             return Flag;
         }
 
