@@ -258,10 +258,10 @@ namespace EvreVex.FdaDictLib
                 // page fetches. Otherwise the pager's total will not match the rows it can reach.
                 qPhamName = phamNameTextBox.Text; qPhamCode = phamCodeTextBox.Text; qTradeName = tradeNameTextBox.Text; qTradeCode = tradeCodeTextBox.Text;
                 qPassNo = passNoTextBox.Text; qFunClassId = funClassCombox.FunClassId; qCorpId = corpComboBox.CorpId;
-                int iPageCount = PhamProc.GetPhamSpecPageSum(phamNameTextBox.Text, phamCodeTextBox.Text, tradeNameTextBox.Text, tradeCodeTextBox.Text, passNoTextBox.Text, funClassCombox.FunClassId, corpComboBox.CorpId);
+                int iPageCount = PhamProc.GetPhamSpecPageSum(qPhamName, qPhamCode, qTradeName, qTradeCode, qPassNo, qFunClassId, qCorpId);
                 // Only page 1 is fetched here, 15 rows at a time. The same page size is passed to
                 // BegQuery and to the per-page fetch, so all three must change together.
-                DataTable dt = PhamProc.GetPhamSpecPageData(1, 15, phamNameTextBox.Text, phamCodeTextBox.Text, tradeNameTextBox.Text, tradeCodeTextBox.Text, passNoTextBox.Text, funClassCombox.FunClassId, corpComboBox.CorpId);
+                DataTable dt = PhamProc.GetPhamSpecPageData(1, 15, qPhamName, qPhamCode, qTradeName, qTradeCode, qPassNo, qFunClassId, qCorpId);
                 BindingSource bs = new BindingSource();
                 bs.DataSource = dt;
                 // The pager takes the page size, the total page count and the first page's rows.
