@@ -18,7 +18,6 @@ namespace EvreVex.DBUtility
         {
             try
             {
-                string LibPath = filepath;
                 XmlDocument xmldoc = new XmlDocument();
                 // With no resolver, DTDs or entities referenced by the file are not fetched.
                 xmldoc.XmlResolver = null;
@@ -57,7 +56,7 @@ namespace EvreVex.DBUtility
                 xeRoot.AppendChild(xe_h);
                 // DataGetUpLoad and the numbered CnnClassN and CnnStrN elements are not written
                 // here. Their setters add them on first use.
-                xmldoc.Save(LibPath + "\\DataGetConfig.asbx");
+                xmldoc.Save(filepath + "\\DataGetConfig.asbx");
                 return true;
             }
             catch
