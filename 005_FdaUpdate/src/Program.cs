@@ -35,7 +35,7 @@ namespace FdaUpdate
                     // files are not in use while they download.
                     if (sApp.ToLower() == "asbxfdaclient")
                     {
-                        KillProgress("VALLERELFdaClient");
+                        KillProcess("VALLERELFdaClient");
                     }
 
                     StartDownload(downloadList);
@@ -45,12 +45,11 @@ namespace FdaUpdate
                         System.Windows.Forms.MessageBox.Show("药监综合客户端需要重新启动才能应用最新程序，\r\n请点击确定重新启动程序。", "自动更新", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                         if (File.Exists(Application.StartupPath + @"\ASBXFdaClient.exe"))
                         {
-                            Process process = new Process();
                             Process.Start(Application.StartupPath + @"\ASBXFdaClient.exe");
                         }
                     }
                     // This runs after the restart prompt, for any client name.
-                    KillProgress("ObbeLio");
+                    KillProcess("ObbeLio");
                 }
             }
             catch (Exception ex)
@@ -60,7 +59,7 @@ namespace FdaUpdate
             Application.Exit();
         }
 
-        private static void KillProgress(string ProcFile)
+        private static void KillProcess(string ProcFile)
         {
             Process[] processes = Process.GetProcesses();
             foreach (Process process in processes)
