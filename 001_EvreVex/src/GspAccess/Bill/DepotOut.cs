@@ -384,7 +384,7 @@ namespace EvreVex.GspAccess.Bill
                         if (Math.Abs(saleAmount - gathering) > (decimal)0.001) throw new Exception("单据支付的金额和发生额不符！请检查。");
                         #endregion
                     }
-                    string firstCture = "";
+                    string billOnce = "";
                     #region 处理(OutTable)、Sale表相关单码
                     if (ds.Tables[0].TableName == "BUSIN_DEPOT_OUT")
                     {
@@ -397,7 +397,7 @@ namespace EvreVex.GspAccess.Bill
                                 // in the same second get codes of their own.
                                 cillCode = "(离线零)" + DateTime.Now.ToString("yyMMddHHmmssfff");
                                 drCurr["CILL_CODE"] = cillCode;
-                                firstCture = drCurr["BILL_ONCE"].ToString();
+                                billOnce = drCurr["BILL_ONCE"].ToString();
                                 intNew++;
                             }
                             // The input date is reset to now on every header, not only on new
@@ -529,14 +529,14 @@ namespace EvreVex.GspAccess.Bill
                     // CurrentRows leaves out deleted lines, and the lines are ordered by ITEM_ID.
                     // Each line is then given the header's resolved ID.
                     DataView dvGoods = new DataView(dataDS.Tables["BUSIN_DEPOT_SALE"], strSql, "ITEM_ID", DataViewRowState.CurrentRows);
-                    List<BusinDepotSaleInfo> lstStockTakeXXtorageItems = new List<BusinDepotSaleInfo>();
+                    List<BusinDepotSaleInfo> lstSaleItems = new List<BusinDepotSaleInfo>();
                     for (int i = 0; i < dvGoods.Count; i++)
                     {
                         BusinDepotSaleInfo inGoodsInf = DepotOutDal.PopumateFromDataViewRow(dvGoods[i]);
                         inGoodsInf.ID = depotInExamInf.ID;
-                        lstStockTakeXXtorageItems.Add(inGoodsInf);
+                        lstSaleItems.Add(inGoodsInf);
                     }
-                    depotInExamInf.BusinDepotSaleInfo = lstStockTakeXXtorageItems;
+                    depotInExamInf.BusinDepotSaleInfo = lstSaleItems;
 
                     // Payments are optional here. Without the table, no payment list is set on the
                     // header.
@@ -548,14 +548,14 @@ namespace EvreVex.GspAccess.Bill
                             strSql = "ID='" + drCurr["ID"].ToString() + "'";
                         }
                         DataView dvPays = new DataView(dataDS.Tables["BUSIN_GATHERING"], strSql, "ITEM_ID", DataViewRowState.CurrentRows);
-                        List<BusinGatheringInfo> lstStockTakeXXtorageItems2 = new List<BusinGatheringInfo>();
+                        List<BusinGatheringInfo> lstGatheringItems = new List<BusinGatheringInfo>();
                         for (int i = 0; i < dvPays.Count; i++)
                         {
                             BusinGatheringInfo inGoodsInf = DepotOutDal.PopumateGatheringFromDataViewRow(dvPays[i]);
                             inGoodsInf.ID = depotInExamInf.ID;
-                            lstStockTakeXXtorageItems2.Add(inGoodsInf);
+                            lstGatheringItems.Add(inGoodsInf);
                         }
-                        depotInExamInf.BusinGatheringInfo = lstStockTakeXXtorageItems2;
+                        depotInExamInf.BusinGatheringInfo = lstGatheringItems;
                     }
 
                     DepotOutDal.UpdateDepotOut(depotInExamInf);
@@ -593,13 +593,13 @@ namespace EvreVex.GspAccess.Bill
                     foreach (DataRow drCurr in dsItem.Tables[0].Rows)
                     {
                         //getstockID
-                        string strstockXX = "";
+                        string strStockId = "";
                         int iSplitCount = 0;
                         if (!Convert.IsDBNull(drCurr["STOCK_ID"]))
-                            strstockXX = Convert.ToString(drCurr["STOCK_ID"]);
+                            strStockId = Convert.ToString(drCurr["STOCK_ID"]);
                         // An empty STOCK_ID is passed on as an empty string, so the lookup gets a
                         // value even when the column is null.
-                        BusinStockInfo stkInf = DepotStockDal.GetStockInfo(strstockXX);
+                        BusinStockInfo stkInf = DepotStockDal.GetStockInfo(strStockId);
                         #region 数量是否足够
 
                         // IS_SPLIT 1 marks a line sold in loose units. Any other value, and a loose
