@@ -299,10 +299,10 @@ namespace EvreVex.GspAccess.Bill
                     // payments come back, ready for new rows.
                     string sqlstr = " 1 = 2 ";
                     dataTableSet = DepotOutDal.GetDepotOutBySQL(sqlstr);
-                    DataTable tabA = DepotOutDal.GetDepotSaleBySQL(sqlstr);
-                    dataTableSet.Tables.Add(tabA);
-                    DataTable tabB = BusinGatheringDal.GetGatheringBySQL(sqlstr);
-                    dataTableSet.Tables.Add(tabB);
+                    DataTable dtSale = DepotOutDal.GetDepotSaleBySQL(sqlstr);
+                    dataTableSet.Tables.Add(dtSale);
+                    DataTable dtGathering = BusinGatheringDal.GetGatheringBySQL(sqlstr);
+                    dataTableSet.Tables.Add(dtGathering);
                     DataColumn parentColumn = new DataColumn();
                     DataColumn childColumn = new DataColumn();
                     DataColumn childColumn2 = new DataColumn();
@@ -505,20 +505,20 @@ namespace EvreVex.GspAccess.Bill
             {
                 foreach (DataRow drCurr in dataDS.Tables["BUSIN_DEPOT_OUT"].Rows)
                 {
-                    BusinDepotOutInfo depotInExamInf = DepotOutDal.PopumateFromDataRow(drCurr);
+                    BusinDepotOutInfo depotOutInf = DepotOutDal.PopumateFromDataRow(drCurr);
 
                     // The ID is resolved in this order: the row's own ID, then a stored slip with
                     // the same code, then a new GUID written without dashes as 32 hex characters.
                     if (DTProc.isTableExistColumn(dataDS.Tables["BUSIN_DEPOT_OUT"], "ID"))
-                        depotInExamInf.ID = drCurr["ID"].ToString();
-                    if (string.IsNullOrEmpty(depotInExamInf.ID))
+                        depotOutInf.ID = drCurr["ID"].ToString();
+                    if (string.IsNullOrEmpty(depotOutInf.ID))
                     {
-                        depotInExamInf.ID = DepotOutDal.GetDepotID(depotInExamInf.CillCode);
-                        if (string.IsNullOrEmpty(depotInExamInf.ID))
-                            depotInExamInf.ID = Guid.NewGuid().ToString().Replace("-", "");
+                        depotOutInf.ID = DepotOutDal.GetDepotID(depotOutInf.CillCode);
+                        if (string.IsNullOrEmpty(depotOutInf.ID))
+                            depotOutInf.ID = Guid.NewGuid().ToString().Replace("-", "");
                     }
 
-                    depotInExamInf.TBState = tbstate;
+                    depotOutInf.TBState = tbstate;
                     // Lines are matched to the header by ID when that column exists, and by the
                     // slip code otherwise. The ID column wins.
                     string strSql = "CILL_CODE='" + drCurr["CILL_CODE"].ToString() + "'";
@@ -532,11 +532,11 @@ namespace EvreVex.GspAccess.Bill
                     List<BusinDepotSaleInfo> lstSaleItems = new List<BusinDepotSaleInfo>();
                     for (int i = 0; i < dvGoods.Count; i++)
                     {
-                        BusinDepotSaleInfo inGoodsInf = DepotOutDal.PopumateFromDataViewRow(dvGoods[i]);
-                        inGoodsInf.ID = depotInExamInf.ID;
-                        lstSaleItems.Add(inGoodsInf);
+                        BusinDepotSaleInfo saleInf = DepotOutDal.PopumateFromDataViewRow(dvGoods[i]);
+                        saleInf.ID = depotOutInf.ID;
+                        lstSaleItems.Add(saleInf);
                     }
-                    depotInExamInf.BusinDepotSaleInfo = lstSaleItems;
+                    depotOutInf.BusinDepotSaleInfo = lstSaleItems;
 
                     // Payments are optional here. Without the table, no payment list is set on the
                     // header.
@@ -551,14 +551,14 @@ namespace EvreVex.GspAccess.Bill
                         List<BusinGatheringInfo> lstGatheringItems = new List<BusinGatheringInfo>();
                         for (int i = 0; i < dvPays.Count; i++)
                         {
-                            BusinGatheringInfo inGoodsInf = DepotOutDal.PopumateGatheringFromDataViewRow(dvPays[i]);
-                            inGoodsInf.ID = depotInExamInf.ID;
-                            lstGatheringItems.Add(inGoodsInf);
+                            BusinGatheringInfo gatheringInf = DepotOutDal.PopumateGatheringFromDataViewRow(dvPays[i]);
+                            gatheringInf.ID = depotOutInf.ID;
+                            lstGatheringItems.Add(gatheringInf);
                         }
-                        depotInExamInf.BusinGatheringInfo = lstGatheringItems;
+                        depotOutInf.BusinGatheringInfo = lstGatheringItems;
                     }
 
-                    DepotOutDal.UpdateDepotOut(depotInExamInf);
+                    DepotOutDal.UpdateDepotOut(depotOutInf);
                 }
 
                 trans.Complete();
@@ -783,25 +783,25 @@ namespace EvreVex.GspAccess.Bill
         {
             using (AceTransactionScop trans = new AceTransactionScop(System.Transactions.TransactionScopeOption.Required))
             {
-                BusinDepotOutInfo depotInExamInf = DepotOutDal.PopumateFromDataRow(mrow);
-                depotInExamInf.ID = mrow["ID"].ToString();
+                BusinDepotOutInfo depotOutInf = DepotOutDal.PopumateFromDataRow(mrow);
+                depotOutInf.ID = mrow["ID"].ToString();
                 // When the code changes, the old offline code is appended to the remark so the
                 // slip can still be traced.
                 if (orgCillCode != newCillCode)
-                    depotInExamInf.Remark = depotInExamInf.Remark + " 离线单据[" + depotInExamInf.CillCode + "]。";
-                depotInExamInf.CillCode = newCillCode;
+                    depotOutInf.Remark = depotOutInf.Remark + " 离线单据[" + depotOutInf.CillCode + "]。";
+                depotOutInf.CillCode = newCillCode;
                 // TBState 1 marks the slip as synchronised, so GetOffLineDepotOut no longer
                 // returns it.
-                depotInExamInf.TBState = 1;
+                depotOutInf.TBState = 1;
 
                 // 修改收款
-                if (depotInExamInf.BillClass == 1)
+                if (depotOutInf.BillClass == 1)
                 {
-                    BusinGatheringDal.Upgather(depotInExamInf.ID, newCillCode);
+                    BusinGatheringDal.Upgather(depotOutInf.ID, newCillCode);
                 }
                 // 修改商品
-                DepotOutDal.Upsale(depotInExamInf.ID, newCillCode);
-                DepotOutDal.UpdataShort(depotInExamInf);
+                DepotOutDal.Upsale(depotOutInf.ID, newCillCode);
+                DepotOutDal.UpdataShort(depotOutInf);
                 trans.Complete();
                 return true;
             }
