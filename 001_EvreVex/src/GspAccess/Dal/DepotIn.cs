@@ -372,7 +372,7 @@ namespace EvreVex.GspAccess.Dal
 
             string strsql = "delete from BUSIN_DEPOT_GOODS WHERE ID=@ID";
             OleDbParameter[] commandParameters = { new OleDbParameter("@ID", ID) };
-            int rowCount = AceHelper.ExecuteNonQuery(strsql.ToString(), commandParameters);
+            int rowCount = AceHelper.ExecuteNonQuery(strsql, commandParameters);
             return rowCount;
         }
         #endregion
