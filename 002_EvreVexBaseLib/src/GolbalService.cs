@@ -20,12 +20,12 @@ namespace EvreVex.BaseLib
         {
             // Created on the first call; every later call returns that same instance, so all
             // callers share one online flag and one handler list.
-            if (null == _serUrl)
-                _serUrl = new GolbalService();
-            return _serUrl;
+            if (null == _instance)
+                _instance = new GolbalService();
+            return _instance;
         }
 
-        private static GolbalService _serUrl = null;
+        private static GolbalService _instance = null;
         /// <summary>
         /// Static fields, so the token and addresses are process-wide; they stay as empty strings
         /// until set.
@@ -61,7 +61,7 @@ namespace EvreVex.BaseLib
         /// </summary>
         /// <param name="onLineStatus">在线状态，true为在线，false为离线</param>
         public delegate void StatusChanged(bool onLineStatus);
-        private StatusChanged ac;
+        private StatusChanged onlineStatusChanged;
         private bool onlineStatus = false;
 
         /// <summary>
@@ -69,8 +69,8 @@ namespace EvreVex.BaseLib
         /// </summary>
         public event StatusChanged OnlineStatusChanged
         {
-            add { ac += value; }
-            remove { ac -= value; }
+            add { onlineStatusChanged += value; }
+            remove { onlineStatusChanged -= value; }
         }
 
         /// <summary>
@@ -84,8 +84,8 @@ namespace EvreVex.BaseLib
             set
             {
                 onlineStatus = value;
-                if (ac != null)
-                    ac(onlineStatus);
+                if (onlineStatusChanged != null)
+                    onlineStatusChanged(onlineStatus);
             }
 
         }
