@@ -163,7 +163,7 @@ namespace EvreVex.BaseLib
         public Decimal FromInchToCM(Decimal inch)
         {
             // Divides by 100 first. For 850: 8.5 × 2.54 = 21.59.
-            return Math.Round(Convert.ToDecimal(inch / new Decimal(100)) * Convert.ToDecimal(2.54), 2);
+            return Math.Round(inch / new Decimal(100) * Convert.ToDecimal(2.54), 2);
         }
         /// <summary>
         /// 像素转mm
