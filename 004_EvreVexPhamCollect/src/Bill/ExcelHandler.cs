@@ -165,7 +165,7 @@ namespace EvreVex.PhamCollect.Bill
         /// <returns>转换后的数据集。</returns>
         private DataSet ParseSaleDataSet(DataSet saleDS)
         {
-            DataSet saleAndStoreProductNameChangeDS=new DataSet();
+            DataSet newSaleDS=new DataSet();
             if (saleDS == null)
             {
                 return null;
@@ -319,8 +319,8 @@ namespace EvreVex.PhamCollect.Bill
             }
             // The returned set always has exactly one table, whose column order must match the
             // rowSave indexes above.
-            saleAndStoreProductNameChangeDS.Tables.Add(table); 
-            return saleAndStoreProductNameChangeDS;
+            newSaleDS.Tables.Add(table); 
+            return newSaleDS;
         }
 
         /// <summary>
@@ -330,7 +330,7 @@ namespace EvreVex.PhamCollect.Bill
         /// <returns>转换后的数据集。</returns>
         private DataSet ParseStockDataSet(DataSet stockDS)
         {
-            DataSet saleAndStoreProductNameChangeDS = new DataSet();
+            DataSet newStockDS = new DataSet();
             if (stockDS == null)
             {
                 return null;
@@ -474,8 +474,8 @@ namespace EvreVex.PhamCollect.Bill
                 table.Rows.Add(rowSave);
                 i++;
             }
-            saleAndStoreProductNameChangeDS.Tables.Add(table); 
-            return saleAndStoreProductNameChangeDS;
+            newStockDS.Tables.Add(table); 
+            return newStockDS;
         }
 
         /// <summary>
@@ -485,7 +485,7 @@ namespace EvreVex.PhamCollect.Bill
         /// <returns>转换后的数据集。</returns>
         private DataSet ParseStoreDataSet(DataSet storeDS)
         {
-            DataSet saleAndStoreProductNameChangeDS = new DataSet();
+            DataSet newStoreDS = new DataSet();
             if (storeDS == null)
             {
                 return null;
@@ -589,8 +589,8 @@ namespace EvreVex.PhamCollect.Bill
                 table.Rows.Add(rowSave);
                 i++;
             }
-            saleAndStoreProductNameChangeDS.Tables.Add(table); 
-            return saleAndStoreProductNameChangeDS;
+            newStoreDS.Tables.Add(table); 
+            return newStoreDS;
         }
 
         /// <summary>
