@@ -31,14 +31,14 @@ namespace EvreVex.PhamCollect.Bill
         /// </summary>
         public DataSet GetListByStockDate(string beginDate, string endDate, int dataClass)
         {
-            IInstrumentStockView oleDAL = DataAccess.CreateInstrumentStockView(dataClass);
-            return oleDAL.GetListByStockDate(beginDate, endDate, dataClass);
+            IInstrumentStockView dal = DataAccess.CreateInstrumentStockView(dataClass);
+            return dal.GetListByStockDate(beginDate, endDate, dataClass);
         }
 
         public DataSet GetListByStockDate(string interfaceSQL, string beginDate, string endDate, int dataClass)
         {
-            IInstrumentStockView oleDAL = DataAccess.CreateInstrumentStockView(dataClass);
-            return oleDAL.GetListByStockDate(interfaceSQL,beginDate, endDate, dataClass);
+            IInstrumentStockView dal = DataAccess.CreateInstrumentStockView(dataClass);
+            return dal.GetListByStockDate(interfaceSQL,beginDate, endDate, dataClass);
         }
 	}
 }

@@ -36,14 +36,14 @@ namespace EvreVex.PhamCollect.Bill
         /// </summary>
         public DataSet GetListBySaleDate(string beginDate, string endDate, int dataClass)
         {
-            ISaleView oleDAL = DataAccess.CreateSALEVIEW(dataClass);
-            return oleDAL.GetListBySaleDate(beginDate, endDate, dataClass);
+            ISaleView dal = DataAccess.CreateSALEVIEW(dataClass);
+            return dal.GetListBySaleDate(beginDate, endDate, dataClass);
         }
 
         public DataSet GetListBySaleDate(string interSQL, string beginDate, string endDate, int dataClass)
         {
-            ISaleView oleDAL = DataAccess.CreateSALEVIEW(dataClass);
-            return oleDAL.GetListBySaleDate(interSQL,beginDate, endDate, dataClass);
+            ISaleView dal = DataAccess.CreateSALEVIEW(dataClass);
+            return dal.GetListBySaleDate(interSQL,beginDate, endDate, dataClass);
         }
 		
         /// <summary>
@@ -51,8 +51,8 @@ namespace EvreVex.PhamCollect.Bill
         /// </summary>
         public DataSet GetSubListBySaleDate(string beginDate, string endDate, string subStore, int dataClass)
         {
-            ISaleView oleDAL = DataAccess.CreateSALEVIEW(dataClass);
-            return oleDAL.GetSubListBySaleDate(beginDate, endDate, subStore, dataClass);
+            ISaleView dal = DataAccess.CreateSALEVIEW(dataClass);
+            return dal.GetSubListBySaleDate(beginDate, endDate, subStore, dataClass);
         }
 	}
 }

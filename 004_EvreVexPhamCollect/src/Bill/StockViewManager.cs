@@ -40,19 +40,19 @@ namespace EvreVex.PhamCollect.Bill
         /// </summary>
         public DataSet GetListByStockDate(string beginDate, string endDate,int dataClass)
         {
-            IStockView oleDAL = DataAccess.CreateSTOCKVIEW(dataClass);
-            return oleDAL.GetListByStockDate(beginDate, endDate, dataClass);
+            IStockView dal = DataAccess.CreateSTOCKVIEW(dataClass);
+            return dal.GetListByStockDate(beginDate, endDate, dataClass);
         }
         
         public DataSet GetListByStockDate(string interSQL, string beginDate, string endDate, int dataClass)
         {
-            IStockView oleDAL = DataAccess.CreateSTOCKVIEW(dataClass);
-            return oleDAL.GetListByStockDate(interSQL,beginDate, endDate, dataClass);
+            IStockView dal = DataAccess.CreateSTOCKVIEW(dataClass);
+            return dal.GetListByStockDate(interSQL,beginDate, endDate, dataClass);
         }
         public DataSet GetSubListByStockDate(string beginDate, string endDate, string subStore, int dataClass)
         {
-            IStockView oleDAL = DataAccess.CreateSTOCKVIEW(dataClass);
-            return oleDAL.GetSubListByStockDate(beginDate, endDate, subStore,dataClass);
+            IStockView dal = DataAccess.CreateSTOCKVIEW(dataClass);
+            return dal.GetSubListByStockDate(beginDate, endDate, subStore,dataClass);
         }
     }
 }

@@ -26,20 +26,20 @@ namespace EvreVex.PhamCollect.Bill
 
         public DataSet GetListByStore(int dataClass)
         {
-            IStoreView geClass = DataAccess.CreateSTOREVIEW(dataClass);
-            return geClass.GetListByStore(dataClass);
+            IStoreView dal = DataAccess.CreateSTOREVIEW(dataClass);
+            return dal.GetListByStore(dataClass);
         }
 
         public DataSet GetListByStore(string interfaceSQL, int dataClass)
         {
-            IStoreView geClass = DataAccess.CreateSTOREVIEW(dataClass);
-            return geClass.GetListByStore(interfaceSQL, dataClass);
+            IStoreView dal = DataAccess.CreateSTOREVIEW(dataClass);
+            return dal.GetListByStore(interfaceSQL, dataClass);
         }
 
         public DataSet GetSubListByStore(string subStore, int dataClass)
         {
-            IStoreView geClass = DataAccess.CreateSTOREVIEW(dataClass);
-            return geClass.GetSubListByStore(subStore, dataClass);
+            IStoreView dal = DataAccess.CreateSTOREVIEW(dataClass);
+            return dal.GetSubListByStore(subStore, dataClass);
         }
 	}
 }
