@@ -15,15 +15,15 @@ namespace EvreVex.FdaDictLib
     {
 
         //定义药品分类选择产生的事件
-        private ReturnSeletedfuncId d;
+        private ReturnSeletedfuncId selectedFuncClassIdHandler;
         /// <summary>
         /// Raised with the category id and name when a node is clicked, or when SetCurrentNode
         /// finds the node it is given.
         /// </summary>
         public event ReturnSeletedfuncId SelectedFuncClassId
         {
-            add{d += value;}
-            remove{d -= value;}
+            add{selectedFuncClassIdHandler += value;}
+            remove{selectedFuncClassIdHandler -= value;}
         }
 
         //dataset对象
@@ -108,11 +108,11 @@ namespace EvreVex.FdaDictLib
 
                 foreach (DataRow row in functionDataSet.Tables[0].Rows)
                 {
-                    string str = row["UPPER_ID"].ToString();
+                    string upperId = row["UPPER_ID"].ToString();
 
                     // A row with an empty UPPER_ID or the value "0" is a top-level category; every
                     // other row is placed only under a parent that is reached from such a root.
-                    if ((str.Length <= 0) || (str == "0"))
+                    if ((upperId.Length <= 0) || (upperId == "0"))
                     {
                         TreeNode node = new TreeNode();
 
@@ -190,9 +190,9 @@ namespace EvreVex.FdaDictLib
             return null;
         }
         //使用递归定位，
-        private TreeNode FindChildNode(TreeNode upperId, int functionId)
+        private TreeNode FindChildNode(TreeNode upperNode, int functionId)
         {
-            foreach(TreeNode Node in upperId.Nodes)
+            foreach(TreeNode Node in upperNode.Nodes)
             {
                 if (Node.Tag != null && Node.Tag.ToString() == functionId.ToString() )
                     return Node;
@@ -219,9 +219,9 @@ namespace EvreVex.FdaDictLib
             SelectedNode = Node;
 
             //触发结点选择事件
-            if (d != null && Node != null)
+            if (selectedFuncClassIdHandler != null && Node != null)
             {
-                d(Convert.ToInt32(Node.Tag),Node.Text.ToString());
+                selectedFuncClassIdHandler(Convert.ToInt32(Node.Tag),Node.Text.ToString());
             }
         }
 
@@ -242,11 +242,11 @@ namespace EvreVex.FdaDictLib
         private void FunClassTreeViewUC_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
             //触发结点选择事件
-            if (d != null)
+            if (selectedFuncClassIdHandler != null)
             {
                 SelectedNode = e.Node;
 
-                d(Convert.ToInt32(e.Node.Tag), e.Node.Text.ToString());
+                selectedFuncClassIdHandler(Convert.ToInt32(e.Node.Tag), e.Node.Text.ToString());
 
             }
 
