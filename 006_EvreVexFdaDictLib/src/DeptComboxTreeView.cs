@@ -230,14 +230,14 @@ namespace EvreVex.FdaDictLib
         /// 用于选中节点设置
         /// </summary>
         /// <param name="ParentNode"></param>
-        /// <param name="regionCode"></param>
-        private void SetSelectNode(TreeNode ParentNode, string regionCode)
+        /// <param name="deptCode"></param>
+        private void SetSelectNode(TreeNode ParentNode, string deptCode)
         {
             foreach (TreeNode node in ParentNode.Nodes)
             {
                 if ((node.Tag != null) && (!string.IsNullOrEmpty(node.Tag.ToString())))
                 {
-                    if (node.Tag.ToString() == regionCode)
+                    if (node.Tag.ToString() == deptCode)
                     {
                         TreeView.SelectedNode = node;
                         this.Text = node.Text;
@@ -245,7 +245,7 @@ namespace EvreVex.FdaDictLib
                     }
                     else
                     {
-                        SetSelectNode(node, regionCode);
+                        SetSelectNode(node, deptCode);
                     }
                 }
                 
