@@ -17,9 +17,9 @@ namespace EvreVex.FdaDictLib.Ctl
         private const string AttriDesc = "通用名属性设置";
 
         /*    内部变量    */
-        private int _CorpId;
+        private int _PhamId;
         private ToolStripStatusLabel sbarLab;
-        private DataTable _dtCorp;
+        private DataTable _dtPhamDir;
 
         /// <summary>
         /// When true, an empty box is accepted on validation and resets PhamId to 0.
@@ -45,8 +45,8 @@ namespace EvreVex.FdaDictLib.Ctl
         [CategoryAttribute(AttriDesc)]
         public int PhamId
         {
-            get { return _CorpId; }
-            set { _CorpId = value; }
+            get { return _PhamId; }
+            set { _PhamId = value; }
         }
 
         [DescriptionAttribute("通用名名称")]
@@ -70,7 +70,7 @@ namespace EvreVex.FdaDictLib.Ctl
         }
 
 
-        private DataTable GetSuppyDataTable()
+        private DataTable GetPhamDirDataTable()
         {
             if (LocalDict.PhamDirDataSet != null)
             {
@@ -107,7 +107,7 @@ namespace EvreVex.FdaDictLib.Ctl
             //验证输入的数据
             if ((_AllowNull) && (TextBox1.Text == ""))
             {
-                _CorpId = 0;
+                _PhamId = 0;
                 e.Cancel = false;
                 return; //直接结束本操作
             }
@@ -127,24 +127,24 @@ namespace EvreVex.FdaDictLib.Ctl
         /// </summary>
         private bool GetPhamDirInfo(string InputCode)
         {
-            bool Flag = false;
+            bool isSucceed = false;
             try
             {
-                if (_dtCorp == null)
+                if (_dtPhamDir == null)
                 {
-                    _dtCorp = this.GetSuppyDataTable();
+                    _dtPhamDir = this.GetPhamDirDataTable();
                 }
 
                 string retStr = "";
-                if (_dtCorp == null)
+                if (_dtPhamDir == null)
                 {
                     return false;
                 }
 
                 // The lookup returns the id and writes the display text into retStr. The box text
                 // is then replaced with it.
-                _CorpId = PhamDirProc.GetPhamDirProcByInput(_dtCorp, InputCode, ref retStr);
-                Flag = _CorpId > 0;
+                _PhamId = PhamDirProc.GetPhamDirProcByInput(_dtPhamDir, InputCode, ref retStr);
+                isSucceed = _PhamId > 0;
 
                 TextBox1.Text = retStr;
             }
@@ -154,7 +154,7 @@ namespace EvreVex.FdaDictLib.Ctl
             }
 
             // True when the lookup found a drug name.
-            return Flag;
+            return isSucceed;
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -165,15 +165,15 @@ namespace EvreVex.FdaDictLib.Ctl
                 InputStr = TextBox1.Text;
             }
             // The table is loaded on first use and cached for the life of the control.
-            if (_dtCorp == null)
+            if (_dtPhamDir == null)
             {
-                _dtCorp = this.GetSuppyDataTable();
+                _dtPhamDir = this.GetPhamDirDataTable();
             }
 
             string retStr = "";
 
             // An empty box passes an empty string to the lookup.
-            _CorpId = PhamDirProc.GetPhamDirProcByInput(_dtCorp, InputStr, ref retStr);
+            _PhamId = PhamDirProc.GetPhamDirProcByInput(_dtPhamDir, InputStr, ref retStr);
 
             TextBox1.Text = retStr; ;
         }
