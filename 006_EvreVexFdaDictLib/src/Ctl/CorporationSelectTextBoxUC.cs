@@ -214,19 +214,19 @@ namespace EvreVex.FdaDictLib.Ctl
                     _dtCorp = GetSuppyDataTable();
                 }
 
-                string str = "";
+                string corpName = "";
                 if (_dtCorp == null) return false;
 
                 // The id is stored even when the lookup finds no match, and the matched name comes
-                // back through str.
-                _CorpId = CorporationProc.GetCorporationByInput(_dtCorp, InputCode, ref str);
+                // back through corpName.
+                _CorpId = CorporationProc.GetCorporationByInput(_dtCorp, InputCode, ref corpName);
                 isSucceed = _CorpId > 0;
 
              
                 // When factory-name-only input is allowed, an empty match leaves the user's typed
                 // text in place.
-                if (!this._AllowFactName || !String.IsNullOrEmpty(str))
-                    this.TextBox1.Text = str;
+                if (!this._AllowFactName || !String.IsNullOrEmpty(corpName))
+                    this.TextBox1.Text = corpName;
             }
             catch
             {
@@ -245,17 +245,17 @@ namespace EvreVex.FdaDictLib.Ctl
                 _dtCorp = GetSuppyDataTable();
             }
 
-            string str="";
+            string corpName="";
 
             // "%" is passed as the input code to browse every company; only a positive id changes
             // the current selection.
-            int id = CorporationProc.GetCorporationByInput(_dtCorp, "%",ref str);
+            int id = CorporationProc.GetCorporationByInput(_dtCorp, "%",ref corpName);
 
             if (id > 0)
             {
                 this._CorpId = id;
 
-                this.TextBox1.Text = str;
+                this.TextBox1.Text = corpName;
             }
         }
     }
